@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Car {
+    public int Id;
+    public int Type;
+    public int NameTX;
+    public int IconId;
+    public string Model;
+    public float Speen;
+    public int TipsTX;
+    public int ShowTX;
+    public int State;
+    public string Ani;
+    public string Hang;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Drop {
+    public int Id;
+    public int Ratio;
+    public int ProductId;
+}

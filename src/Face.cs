@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Face {
+    public int Id;
+    public int IconId;
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class FindPanelManager : MonoBehaviour
+{
+    public FindPanelCtrl FindPanelctrl;
+    public FindPanelView FindPanelview;
+
+    public void Init()
+    {
+        FindPanelctrl =gameObject.AddComponent<FindPanelCtrl>();
+        FindPanelctrl.Init();
+        FindPanelview = gameObject.AddComponent<FindPanelView>();
+        FindPanelview.Init();
+    }
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class FoundPanelManager : MonoBehaviour
+{
+    public FoundPanelCtrl FoundPanelctrl;
+    public FoundPanelView FoundPanelview;
+
+    public void Init()
+    {
+        FoundPanelctrl = gameObject.AddComponent<FoundPanelCtrl>();
+        FoundPanelctrl.Init();
+        FoundPanelview = gameObject.AddComponent<FoundPanelView>();
+        FoundPanelview.Init();
+    }
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class GuidePanelManager : MonoBehaviour
+{
+    public GuidePanelCtrl GuidePanelctrl;
+    public GuidePanelView GuidePanelview;
+
+    public void Init()
+    {
+        GuidePanelctrl = gameObject.AddComponent<GuidePanelCtrl>();
+        GuidePanelctrl.Init();
+        GuidePanelview = gameObject.AddComponent<GuidePanelView>();
+        GuidePanelview.Init();
+    }
+
+}

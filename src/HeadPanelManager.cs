@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class HeadPanelManager : MonoBehaviour
+{
+    public HeadPanelCtrl HeadPanelctrl;
+    public HeadPanelView HeadPanelview;
+
+    public void Init()
+    {
+        HeadPanelctrl = gameObject.AddComponent<HeadPanelCtrl>();
+        HeadPanelctrl.Init();
+        HeadPanelview = gameObject.AddComponent<HeadPanelView>();
+
+        HeadPanelview.Init();
+    }
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class HintPanelManager : MonoBehaviour
+{
+    public HintPanelCtrl HintPanelctrl;
+    public HintPanelView HintPanelview;
+
+    public void Init()
+    {
+        HintPanelctrl = gameObject.AddComponent<HintPanelCtrl>();
+        HintPanelctrl.Init();
+        HintPanelview = gameObject.AddComponent<HintPanelView>();
+        HintPanelview.Init();
+    }
+
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Language {
+    public int Id;
+    public string StrShow;
+}

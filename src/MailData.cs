@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MailData {
+    public int Id;
+    public int state;
+    public int orderNum;
+}

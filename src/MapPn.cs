@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MapPn {
+    public int Id;
+    public int Num;
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class MatrixPanelManager : MonoBehaviour
+{
+    public MatrixPanelCtrl MatrixPanelctrl;
+    public MatrixPanelView MatrixPanelview;
+
+    public void Init()
+    {
+        MatrixPanelctrl = gameObject.AddComponent<MatrixPanelCtrl>();
+        MatrixPanelctrl.Init();
+        MatrixPanelview = gameObject.AddComponent<MatrixPanelView>();
+        MatrixPanelview.Init();
+    }
+
+}

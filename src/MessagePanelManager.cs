@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class MessagePanelManager : MonoBehaviour
+{
+    public MessagePanelCtrl MessagePanelctrl;
+    public MessagePanelView MessagePanelview;
+
+    public void Init()
+    {
+        MessagePanelctrl = gameObject.AddComponent<MessagePanelCtrl>();
+        MessagePanelctrl.Init();
+        MessagePanelview = gameObject.AddComponent<MessagePanelView>();
+        MessagePanelview.Init();
+    }
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class MetroPanelManager : MonoBehaviour
+{
+    public MetroPanelCtrl MetroPanelctrl;
+    public MetroPanelView MetroPanelview;
+
+    public void Init()
+    {
+        MetroPanelctrl = gameObject.AddComponent<MetroPanelCtrl>();
+        MetroPanelctrl.Init();
+        MetroPanelview = gameObject.AddComponent<MetroPanelView>();
+        MetroPanelview.Init();
+    }
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Music {
+    public int Id;
+    public int Type;
+    public string Name;
+}

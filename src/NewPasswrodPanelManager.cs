@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class NewPasswrodPanelManager : MonoBehaviour
+{
+    public NewPasswrodPanelCtrl NewPasswrodPanelctrl;
+    public NewPasswrodPanelView NewPasswrodPanelview;
+
+    public void Init()
+    {
+        NewPasswrodPanelctrl = gameObject.AddComponent<NewPasswrodPanelCtrl>();
+        NewPasswrodPanelctrl.Init();
+        NewPasswrodPanelview = gameObject.AddComponent<NewPasswrodPanelView>();
+        NewPasswrodPanelview.Init();
+    }
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class NiuPanelManager : MonoBehaviour
+{
+    public NiuPanelCtrl NiuPanelctrl;
+    public NiuPanelView NiuPanelview;
+
+    public void Init()
+    {
+        NiuPanelctrl = gameObject.AddComponent<NiuPanelCtrl>();
+        NiuPanelctrl.Init();
+        NiuPanelview = gameObject.AddComponent<NiuPanelView>();
+        NiuPanelview.Init();
+    }
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ParticularsPanelManager : MonoBehaviour
+{
+    public ParticularsPanelCtrl ParticularsPanelctrl;
+    public ParticularsPanelView ParticularsPanelview;
+
+    public void Init()
+    {
+        ParticularsPanelctrl = gameObject.AddComponent<ParticularsPanelCtrl>();
+        ParticularsPanelctrl.Init();
+        ParticularsPanelview = gameObject.AddComponent<ParticularsPanelView>();
+        ParticularsPanelview.Init();
+    }
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class TalentData
+{
+    public int ID;
+    public int Lv;
+    public int Exp;
+}
