@@ -1,4 +1,3 @@
-using Com.IsartDigital.EasyDrag;
 using UnityEngine;
 using Newtonsoft.Json;
 using System;

@@ -445,6 +445,11 @@ public class PreyMoveAi : MonoBehaviour
     {
     }
 
+    public void GuideR()
+    {
+        UiManager._Instance.MainPanelManager.MainPanelctrl.DiaryR();
+    }
+
     /// <summary>
     /// 采集逻辑
     /// </summary>

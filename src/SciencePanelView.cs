@@ -6,7 +6,6 @@
  * assigned. The two detail areas, Bg/Build and Bg/Prop, each keep their own texts and scroll
  * contents in public fields that stay set after Init.
  */
-using MyUnity3dFrame;
 using UnityEngine;
 using UnityEngine.UI;
 

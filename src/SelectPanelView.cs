@@ -3,7 +3,6 @@
  * Content and loads the RegisterItem prefab, then calls SelectPanelctrl.Refresh only after both
  * fields are assigned. EventBind binds nothing.
  */
-using MyUnity3dFrame;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -5,7 +5,6 @@
  * written to it.
  */
 using System.Linq;
-using MyUnity3dFrame;
 using UnityEngine;
 using UnityEngine.UI;
 

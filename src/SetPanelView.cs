@@ -4,7 +4,6 @@
  * controller runs against a fully wired panel. Quit and Day get their captions from Tools.StrHin
  * during FindUI, while EffText is only looked up.
  */
-using MyUnity3dFrame;
 using UnityEngine;
 using UnityEngine.UI;
 

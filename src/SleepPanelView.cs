@@ -4,7 +4,6 @@
  * hints with Tools.StrHin. Each click is then routed to its own SleepPanelctrl method. The option
  * buttons sit under the Tips text object, and each has its own Text and Tips child labels.
  */
-using MyUnity3dFrame;
 using UnityEngine;
 using UnityEngine.UI;
 using Newtonsoft.Json.Linq;

@@ -4,7 +4,6 @@
  * then binds BackBtn to Back and StudyBtn to Study on StudyPanelctrl. No text is written here, so
  * every label still holds its scene value after Init.
  */
-using MyUnity3dFrame;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -5,7 +5,6 @@
  * sibling TalentPanelManager, finds all of these, loads the TalentItem prefab, and binds only the
  * back button, to TalentPanelctrl.BackBtn.
  */
-using MyUnity3dFrame;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@
  * texts under Bg, and binds BackBtn to Back and OBtn to TakeTask. It calls TaskPanelctrl.Refresh
  * last, once every field and listener is in place. Neither text is written here.
  */
-using MyUnity3dFrame;
 using UnityEngine;
 using UnityEngine.UI;
 

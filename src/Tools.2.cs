@@ -1,4 +1,3 @@
-using HighlightingSystem;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Bson;
 using System;
@@ -8,8 +7,6 @@ using UnityEngine.Assertions;
 using UnityEngine.Playables;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using static InitialData;
-using static JinShaItemClickSC;
 using Debug = UnityEngine.Debug;
 using Object = UnityEngine.Object;
 public partial class Tools : MonoBehaviour

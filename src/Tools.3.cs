@@ -634,4 +634,43 @@ public partial class Tools : MonoBehaviour
             }
         }
     }
+    //进入地图 id为地图编号
+    public static void MapInto(int id)
+    {
+        for (int i = 0; i < DataManager._Instance.map.Count; i++)
+        {
+            if (DataManager._Instance.map[i].Id == id)
+            {
+                //地图的传送点
+                for (int j = 0; j < DataManager._Instance.convey.Count; j++)
+                {
+                    if (DataManager._Instance.convey[j].MapId == id)
+                    {
+                        UiManager._Instance.playerdata.AcctonArchive[0].PlaceX = DataManager._Instance.convey[j].PosX;
+                        UiManager._Instance.playerdata.AcctonArchive[0].PlaceY = DataManager._Instance.convey[j].PosY;
+                        UiManager._Instance.playerdata.AcctonArchive[0].PlaceZ = DataManager._Instance.convey[j].PosZ;
+                        break;
+                    }
+                }
+                UiManager._Instance.playerdata.AcctonArchive[0].PlayerSence = DataManager._Instance.map[i].MapRes;
+                UiManager._Instance.playerdata.MapId = DataManager._Instance.map[i].Id;
+                UpdateAccount(DataManager._Instance.Curret);
+                UiManager._Instance.Rebate = 1;
+                UiManager._Instance.InitLoadpanl(DataManager._Instance.map[i].MapRes);
+                return;
+            }
+        }
+    }
+    //触发器切换地图 name为场景名
+    public static void MapShift(string name)
+    {
+        for (int i = 0; i < DataManager._Instance.map.Count; i++)
+        {
+            if (DataManager._Instance.map[i].MapRes == name)
+            {
+                MapInto(DataManager._Instance.map[i].Id);
+                return;
+            }
+        }
+    }
 }

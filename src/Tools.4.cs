@@ -546,4 +546,44 @@ public partial class Tools : MonoBehaviour
 				break;
 			}
 	}
+
+	/// <summary>
+	/// 刷新玩家攻击力
+	/// </summary>
+	public static void PlayerHurt()
+	{
+		Level level = PlayerLvMaxExp(UiManager._Instance.playerdata.AcctonArchive[0].LV);
+		UiManager._Instance.playerdata.AcctonArchive[0].Attack = level.Att;
+		for (int i = 0; i < DataManager._Instance.weapon.Count; i++)
+			if (DataManager._Instance.weapon[i].Id == UiManager._Instance.playerdata.AcctonArchive[0].Weapon)
+			{
+				UiManager._Instance.playerdata.AcctonArchive[0].Attack = level.Att + DataManager._Instance.weapon[i].Hurt;
+				break;
+			}
+	}
+
+	/// <summary>
+	/// 背包能否放下道具
+	/// </summary>
+	public static bool PutPackPropNum(int str, int Number)
+	{
+		int maxQuantity = 0;
+		int space = 0;
+		for (int i = 0; i < DataManager._Instance.prop.Count; i++)
+			if (DataManager._Instance.prop[i].Id == str)
+			{
+				maxQuantity = DataManager._Instance.prop[i].MaxQTY + UiManager._Instance.playerdata.AcctonArchive[0].MaxPile;
+				break;
+			}
+		for (int j = 0; j < UiManager._Instance.playerdata.AcctonProp.Count; j++)
+			if (UiManager._Instance.playerdata.AcctonProp[j].Id == str && UiManager._Instance.playerdata.AcctonProp[j].Quantity < maxQuantity)
+			{
+				space += maxQuantity - UiManager._Instance.playerdata.AcctonProp[j].Quantity;
+			}
+		if (!PackFullMax())
+		{
+			space += (UiManager._Instance.playerdata.AcctonArchive[0].GridNumber - UiManager._Instance.playerdata.AcctonProp.Count) * maxQuantity;
+		}
+		return space >= Number;
+	}
 }

@@ -636,4 +636,66 @@ public partial class Tools : MonoBehaviour
             UiManager._Instance.playerdata.AcctonArchive[0].PlayerPower = UiManager._Instance.playerdata.AcctonArchive[0].PlayerPower - CostEp;
         }
     }
+
+    public static GameObject GenerateTWO(int MapId, int NpcId, Vector3 initial, float RotX, float RotY, float RotZ)//生成模型
+    {
+        return GenerateTWO(MapId, NpcId, initial, RotX, RotY, RotZ, UiManager._Instance.WeaponRig, UiManager._Instance.WeaponLeft, UiManager._Instance.BackObj, 0);
+    }
+
+    public static void PlayerFishing(int id)//釣魚收穫
+    {
+        Toil fishtoil = PlayerToolsInteraction(id);
+        for (int i = 0; i < DataManager._Instance.drop.Count; i++)
+        {
+            if (DataManager._Instance.drop[i].Id == fishtoil.DropId)
+            {
+                Product pro = DropOutTWO(i);
+                if (pro != null)
+                {
+                    PlayerGatherTWO(pro.PropId, pro.Amount);
+                }
+            }
+        }
+        UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh();
+    }
+
+    public static int BookOpen(int bookId)//圖鑑能否解鎖 1可解鎖
+    {
+        for (int i = 0; i < DataManager._Instance.book.Count; i++)
+        {
+            if (DataManager._Instance.book[i].Id == bookId)
+            {
+                for (int b = 0; b < DataManager._Instance.study.Count; b++)
+                {
+                    if ((DataManager._Instance.book[i].TalentA > 0 && DataManager._Instance.study[b].Id == DataManager._Instance.book[i].TalentA) ||
+                        (DataManager._Instance.book[i].TalentB > 0 && DataManager._Instance.study[b].Id == DataManager._Instance.book[i].TalentB))
+                    {
+                        for (int c = 0; c < UiManager._Instance.playerdata.Talentdata.Count; c++)
+                        {
+                            if (UiManager._Instance.playerdata.Talentdata[c].ID == DataManager._Instance.study[b].Type && UiManager._Instance.playerdata.Talentdata[c].Lv < DataManager._Instance.study[b].Lv)
+                            {
+                                return 0;
+                            }
+                        }
+                    }
+                }
+                for (int b = 0; b < DataManager._Instance.friendship.Count; b++)
+                {
+                    if ((DataManager._Instance.book[i].FriendC > 0 && DataManager._Instance.friendship[b].Id == DataManager._Instance.book[i].FriendC) ||
+                        (DataManager._Instance.book[i].FriendD > 0 && DataManager._Instance.friendship[b].Id == DataManager._Instance.book[i].FriendD))
+                    {
+                        for (int c = 0; c < UiManager._Instance.playerdata.Frienddata.Count; c++)
+                        {
+                            if (UiManager._Instance.playerdata.Frienddata[c].Id == DataManager._Instance.friendship[b].FriendId && UiManager._Instance.playerdata.Frienddata[c].Lv < DataManager._Instance.friendship[b].Lv)
+                            {
+                                return 0;
+                            }
+                        }
+                    }
+                }
+                return 1;
+            }
+        }
+        return 0;
+    }
 }

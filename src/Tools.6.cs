@@ -746,5 +746,60 @@ public partial class Tools : MonoBehaviour
         Panel.transform.Find("Bg/Text").GetComponent<Text>().text = str;
         Panel.transform.localPosition = Vector3.zero;
     }
+    public static int tisnum = 3;
+    public static int Gain = 1;
+    /// <summary>
+    /// 扣除建造材料
+    /// </summary>
+    /// <param name="ObjectId">建筑预设</param>
+    /// <returns>材料不足返回false</returns>
+    public static bool PlayerDeduct(int ObjectId)
+    {
+        for (int i = 0; i < DataManager._Instance.item.Count; i++)
+        {
+            if (DataManager._Instance.item[i].ObjectId == ObjectId)
+            {
+                Item item = DataManager._Instance.item[i];
+                int[] PropId = { item.PropAId, item.PropBId, item.PropCId, item.PropDId, item.PropEId, item.PropFId };
+                int[] PropQTY = { item.PropAQTY, item.PropBQTY, item.PropCQTY, item.PropDQTY, item.PropEQTY, item.PropFQTY };
+                for (int a = 0; a < PropId.Length; a++)
+                {
+                    if (PropId[a] > 0 && !PlayerPackMackNumber(PropId[a], PropQTY[a]))
+                    {
+                        return false;
+                    }
+                }
+                for (int a = 0; a < PropId.Length; a++)
+                {
+                    if (PropId[a] > 0)
+                    {
+                        PlayerCosProp(PropId[a], PropQTY[a]);
+                    }
+                }
+                return true;
+            }
+        }
+        return false;
+    }
+    /// <summary>
+    /// 对话气泡
+    /// </summary>
+    /// <param name="Parent">说话的物体</param>
+    /// <param name="str">文本ID</param>
+    public static void HinSpeakPanel(GameObject Parent, int str)
+    {
+        GameObject SpeakDialoguego = Instantiate(Resources.Load("UPCanvas"), Parent.transform) as GameObject;
+        SpeakDialoguego.name = "SD";
+        SpeakDialoguego.transform.position = new Vector3(Parent.transform.position.x
+            , Parent.transform.position.y + 1.5f, Parent.transform.position.z);
+        SpeakDialoguego.transform.rotation = Camera.main.transform.rotation;
+        SpeakDialoguego.transform.localScale = new Vector3(SpeakDialoguego.transform.localScale.x / Parent.transform.lossyScale.x
+            , SpeakDialoguego.transform.localScale.y / Parent.transform.lossyScale.y
+            , SpeakDialoguego.transform.localScale.z / Parent.transform.lossyScale.z);
+        SpeakDialoguego.transform.Find("NBack").gameObject.SetActive(false);
+        SpeakDialoguego.transform.Find("DBack").gameObject.SetActive(true);
+        SpeakDialoguego.transform.Find("DBack/Dialogue").GetComponent<Text>().text = StrHin(str);
+        SpeakDialoguego.AddComponent<UPCanvasRota>();
+    }
     #endregion
 }

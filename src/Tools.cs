@@ -744,4 +744,101 @@ public partial class Tools : MonoBehaviour
         return null;
     }
 
+    public static string AccountStr;
+    public static int tad;
+
+    /// <summary>
+    /// 读取多语言文本
+    /// </summary>
+    public static string StrHin(int str)
+    {
+        for (int i = 0; i < DataManager._Instance.language.Count; i++)
+        {
+            if (DataManager._Instance.language[i].Id == str)
+            {
+                return DataManager._Instance.language[i].StrShow;
+            }
+        }
+        return str.ToString();
+    }
+
+    public static int PropName(int Number)
+    {
+        for (int i = 0; i < DataManager._Instance.prop.Count; i++)
+        {
+            if (Number == DataManager._Instance.prop[i].Id)
+            {
+                return DataManager._Instance.prop[i].NameTX;
+            }
+        }
+        return 0;
+    }
+
+    public static int PropIcon(int Number)
+    {
+        for (int i = 0; i < DataManager._Instance.prop.Count; i++)
+        {
+            if (Number == DataManager._Instance.prop[i].Id)
+            {
+                return DataManager._Instance.prop[i].IconId;
+            }
+        }
+        return 0;
+    }
+
+    public static int AbiTypeName(int Number)
+    {
+        for (int i = 0; i < DataManager._Instance.abitype.Count; i++)
+        {
+            if (Number == DataManager._Instance.abitype[i].Id)
+            {
+                return DataManager._Instance.abitype[i].NameTX;
+            }
+        }
+        return 0;
+    }
+
+    public static int PlayerName(int Number)
+    {
+        for (int i = 0; i < DataManager._Instance.worldnpc.Count; i++)
+        {
+            if (Number == DataManager._Instance.worldnpc[i].Id)
+            {
+                return DataManager._Instance.worldnpc[i].NameTX;
+            }
+        }
+        return 0;
+    }
+
+    public static int FriendName(int Number)
+    {
+        for (int i = 0; i < DataManager._Instance.friend.Count; i++)
+        {
+            if (Number == DataManager._Instance.friend[i].Id)
+            {
+                return DataManager._Instance.friend[i].NpcName;
+            }
+        }
+        return 0;
+    }
+
+    /// <summary>
+    /// 取消未确认的新建筑
+    /// </summary>
+    public static void BuilBtnBack()
+    {
+        UiManager._Instance.BuildPanelManager.BuildPanelctrl.BtnFalse();
+        Camera.main.GetComponent<ScaleAndMove>().istrue = false;
+        if (UiManager._Instance.OptForObject != null)
+        {
+            UiManager._Instance.OptForObject.GetComponent<ObjectControlManager>().isTarget = false;
+            MaterColorEntity(UiManager._Instance.OptForObject);
+            UiManager._Instance.OptForObject = null;
+        }
+        if (UiManager._Instance.AtPresentObj != null)
+        {
+            Destroy(UiManager._Instance.AtPresentObj.transform.parent.gameObject);
+            UiManager._Instance.AtPresentObj = null;
+        }
+    }
 }

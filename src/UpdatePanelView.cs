@@ -3,7 +3,6 @@
  * buttons, the Bg/Image group and the QdText nested two images deep, and sets QdText from
  * Tools.StrHin(15001). It routes both clicks to UpdatePanelctrl.
  */
-using MyUnity3dFrame;
 using UnityEngine;
 using UnityEngine.UI;
 

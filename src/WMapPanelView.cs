@@ -3,7 +3,6 @@
  * buttons, the scroll Content, the ShowMap image and the Tips text, and sets the Tips caption. It
  * binds the two clicks to Back and Fei on WMapPanelctrl and calls NowPlayer last.
  */
-using MyUnity3dFrame;
 using UnityEngine;
 using UnityEngine.UI;
 

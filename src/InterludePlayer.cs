@@ -1,0 +1,6 @@
+/// <summary>
+/// 过场播放
+/// </summary>
+public class InterludePlayer
+{
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class PropShowPanelManager : MonoBehaviour
+{
+    public PropShowPanelCtrl PropShowPanelctrl;
+    public PropShowPanelView PropShowPanelview;
+
+    public void Init()
+    {
+        PropShowPanelctrl = gameObject.AddComponent<PropShowPanelCtrl>();
+        PropShowPanelctrl.Init();
+        PropShowPanelview = gameObject.AddComponent<PropShowPanelView>();
+        PropShowPanelview.Init();
+    }
+
+}

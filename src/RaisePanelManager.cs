@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class RaisePanelManager : MonoBehaviour
+{
+    public RaisePanelCtrl RaisePanelctrl;
+    public RaisePanelView RaisePanelview;
+
+    public void Init()
+    {
+        RaisePanelctrl = gameObject.AddComponent<RaisePanelCtrl>();
+        RaisePanelctrl.Init();
+        RaisePanelview = gameObject.AddComponent<RaisePanelView>();
+        RaisePanelview.Init();
+    }
+
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 收到的消息
+/// </summary>
+public class ReEnNetModel
+{
+    public string d;
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class RecPanelManager : MonoBehaviour
+{
+    public RecPanelCtrl RecPanelctrl;
+    public RecPanelView RecPanelview;
+
+    public void Init()
+    {
+        RecPanelctrl = gameObject.AddComponent<RecPanelCtrl>();
+        RecPanelctrl.Init();
+        RecPanelview = gameObject.AddComponent<RecPanelView>();
+        RecPanelview.Init();
+    }
+
+}

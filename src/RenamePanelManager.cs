@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class RenamePanelManager : MonoBehaviour
+{
+    public RenamePanelCtrl RenamePanelctrl;
+    public RenamePanelView RenamePanelview;
+
+    public void Init()
+    {
+        RenamePanelctrl = gameObject.AddComponent<RenamePanelCtrl>();
+        RenamePanelctrl.Init();
+        RenamePanelview = gameObject.AddComponent<RenamePanelView>();
+        RenamePanelview.Init();
+    }
+
+}

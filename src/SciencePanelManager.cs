@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class SciencePanelManager : MonoBehaviour
+{
+    public SciencePanelCtrl SciencePanelctrl;
+    public SciencePanelView SciencePanelview;
+
+    public void Init()
+    {
+        SciencePanelctrl = gameObject.AddComponent<SciencePanelCtrl>();
+        SciencePanelctrl.Init();
+        SciencePanelview = gameObject.AddComponent<SciencePanelView>();
+        SciencePanelview.Init();
+    }
+
+}

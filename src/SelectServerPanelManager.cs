@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class SelectServerPanelManager : MonoBehaviour
+{
+    public SelectServerPanelCtrl SelectServerPanelctrl;
+    public SelectServerPanelView SelectServerPanelview;
+
+    public void Init()
+    {
+        SelectServerPanelctrl = gameObject.AddComponent<SelectServerPanelCtrl>();
+        SelectServerPanelctrl.Init();
+        SelectServerPanelview = gameObject.AddComponent<SelectServerPanelView>();
+        SelectServerPanelview.Init();
+    }
+
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// 学习表 Type 天赋编号
+/// </summary>
+public class Study
+{
+    public int Id;
+    public int Type;
+    public int Lv;
+    public int Exp;
+    public int NameTX;
+    public int Tips;
+    public int NpcId;
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class TalentPanelManager : MonoBehaviour
+{
+    public TalentPanelCtrl TalentPanelctrl;
+    public TalentPanelView TalentPanelview;
+
+    public void Init()
+    {
+        TalentPanelctrl = gameObject.AddComponent<TalentPanelCtrl>();
+        TalentPanelctrl.Init();
+        TalentPanelview = gameObject.AddComponent<TalentPanelView>();
+        TalentPanelview.Init();
+    }
+
+}

@@ -1,0 +1,208 @@
+/*
+ * The scene-level owner of the UI: the game's start class. Awake sets up what the game needs
+ * (the save folder, DataManager with its tables, the canvas, the network client) and each
+ * InitXxxPanel creates its panel once under the canvas and shows it again on later calls.
+ * InitLoadpanl loads a map and sets up its world once the scene is there.
+ */
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class UiManager : MonoBehaviour
+{
+    public static UiManager _Instance;
+
+    public Data playerdata;
+    public GameObject player;
+    public GameObject Canvas;
+    public GameObject GroundGrid;
+    public GameObject Ground;
+    public GameObject GameMap;
+    public GameObject Directionallight;
+    public GameObject OptForObject;
+    public GameObject AtPresentObj;
+    public GameObject GeneratePlayer;
+    public GameObject ReadPanel;
+    public GameObject AccoutDesPanel;
+    public string WeaponRig = "WeaponRig";
+    public string WeaponLeft = "WeaponLeft";
+    public string BackObj = "BackObj";
+    public string str;
+    public string b;
+    public NetworkSocketManager NetworkSocketManager;
+    public work work;
+
+    public int isplayerMount;
+    public bool isWhetherAttack = true;
+    public bool isBuild;
+    public bool BoxOpen;
+    public bool PackOpen;
+    public bool isSleepNow;
+    public float Rebate = 1;
+    public float Music;
+    public float Sound;
+    public float Light;
+    public int dreamType;
+    public int keji;
+    public int MaxPackNum = 40;
+    public int GetIntId;
+
+    public AccoutDesPanelManager AccoutDesPanelManager;
+    public ArchivePanelManager ArchivePanelManager;
+    public BoxPanelManager BoxPanelManager;
+    public BuildPanelManager BuildPanelManager;
+    public DiaryPanelManager DiaryPanelManager;
+    public DiePanelManager DiePanelManager;
+    public EntPanelManager EntPanelManager;
+    public EquipPanelManager EquipPanelManager;
+    public FarmPanelManager FarmPanelManager;
+    public FavorabilityPanelManager FavorabilityPanelManager;
+    public FindPanelManager FindPanelManager;
+    public GatherPanelManager GatherPanelManager;
+    public HeadPanelManager HeadPanelManager;
+    public HintPanelManager HintPanelManager;
+    public IntensifyPanelManager IntensifyPanelManager;
+    public InventoryPanelManager InventoryPanelManager;
+    public JiePanelManager JiePanelManager;
+    public MailBoxPanelManager MailBoxPanelManager;
+    public MailPanelManager MailPanelManager;
+    public MainPanelManager MainPanelManager;
+    public MakePanelManager MakePanelManager;
+    public MatrixPanelManager MatrixPanelManager;
+    public MetroPanelManager MetroPanelManager;
+    public NewPasswrodPanelManager NewPasswrodPanelManager;
+    public NewRegPanelManager NewRegPanelManager;
+    public NiuPanelManager NiuPanelManager;
+    public NpcRequirePanelManager NpcRequirePanelManager;
+    public PackPanelManager PackPanelManager;
+    public PedlarPanelManager PedlarPanelManager;
+    public PrayPanelManager PrayPanelManager;
+    public PropShowPanelManager PropShowPanelManager;
+    public RaisePanelManager RaisePanelManager;
+    public ReBuildPanelManager ReBuildPanelManager;
+    public ReadPanelManager ReadPanelManager;
+    public RecPanelManager RecPanelManager;
+    public RegisterPanelManager RegisterPanelManager;
+    public RenamePanelManager RenamePanelManager;
+    public SciencePanelManager SciencePanelManager;
+    public SelectPanelManager SelectPanelManager;
+    public SetPanelManager SetPanelManager;
+    public SleepPanelManager SleepPanelManager;
+    public StudyPanelManager StudyPanelManager;
+    public TalentPanelManager TalentPanelManager;
+    public TaskPanelManager TaskPanelManager;
+    public UpdatePanelManager UpdatePanelManager;
+    public WMapPanelManager WMapPanelManager;
+    public SelectServerPanelManager SelectServerPanelManager;
+
+    void Awake()
+    {
+        _Instance = this;
+        DontDestroyOnLoad(gameObject);
+        Tools.AccountStr = Application.persistentDataPath;
+        str = SystemInfo.deviceUniqueIdentifier;
+        b = str;
+        new DataManager();
+        Canvas = GameObject.Find("Canvas");
+        DontDestroyOnLoad(Canvas);
+        SceneManager.sceneLoaded += SceneLoaded;
+        NetworkSocketManager = gameObject.AddComponent<NetworkSocketManager>();
+        NetworkSocketManager.Init();
+    }
+
+    // 加载地图
+    public void InitLoadpanl(string scene)
+    {
+        playerdata = Tools.PlayerCurretData();
+        SceneManager.LoadScene(scene);
+    }
+
+    // 地图加载完成: 生成玩家与地图内容, 打开主界面
+    void SceneLoaded(Scene scene, LoadSceneMode mode)
+    {
+        playerdata = Tools.PlayerCurretData();
+        for (int i = 0; i < DataManager._Instance.map.Count; i++)
+        {
+            if (DataManager._Instance.map[i].MapRes == scene.name)
+            {
+                playerdata.MapId = DataManager._Instance.map[i].Id;
+            }
+        }
+        Archive archive = playerdata.AcctonArchive[0];
+        archive.PlayerSence = scene.name;
+        Tools.PlayerGenerate(new Vector3(archive.PlaceX, archive.PlaceY, archive.PlaceZ));
+        Tools.GenerateMap(playerdata.MapId);
+        Tools.GenerateEnemy(playerdata.MapId);
+        Tools.Restore(playerdata.MapId);
+        if (playerdata.MapId == 100)
+        {
+            Tools.MapFamily();
+            Tools.HomeShop();
+        }
+        InitMainPanel();
+        MainPanelManager.MainPanelctrl.Refresh();
+    }
+
+    // 界面: 第一次创建于Canvas下, 之后重新显示并置顶
+    T OpenPanel<T>(T manager, System.Action<T> init) where T : MonoBehaviour
+    {
+        if (manager == null)
+        {
+            string name = typeof(T).Name.Replace("Manager", "");
+            GameObject panel = Instantiate(Resources.Load(name), Canvas.transform) as GameObject;
+            panel.name = name;
+            manager = panel.AddComponent<T>();
+            init(manager);
+        }
+        manager.gameObject.SetActive(true);
+        manager.transform.SetAsLastSibling();
+        return manager;
+    }
+
+    public void InitAccoutDesPanel() { AccoutDesPanelManager = OpenPanel(AccoutDesPanelManager, m => m.Init()); AccoutDesPanel = AccoutDesPanelManager.gameObject; }
+    public void InitArchivePanel() { ArchivePanelManager = OpenPanel(ArchivePanelManager, m => m.Init()); }
+    public void InitBoxPanel() { BoxPanelManager = OpenPanel(BoxPanelManager, m => m.Init()); }
+    public void InitBuildPanel() { BuildPanelManager = OpenPanel(BuildPanelManager, m => m.Init()); }
+    public void InitDiaryPanel() { DiaryPanelManager = OpenPanel(DiaryPanelManager, m => m.Init()); }
+    public void InitDiePanel() { DiePanelManager = OpenPanel(DiePanelManager, m => m.Init()); }
+    public void InitEntPanel() { EntPanelManager = OpenPanel(EntPanelManager, m => m.Init()); }
+    public void InitEquipPanel() { EquipPanelManager = OpenPanel(EquipPanelManager, m => m.Init()); }
+    public void InitFarmPanel() { FarmPanelManager = OpenPanel(FarmPanelManager, m => m.Init()); }
+    public void InitFavorabilityPanel() { FavorabilityPanelManager = OpenPanel(FavorabilityPanelManager, m => m.Init()); }
+    public void InitFindPanel() { FindPanelManager = OpenPanel(FindPanelManager, m => m.Init()); }
+    public void InitGatherPanel() { GatherPanelManager = OpenPanel(GatherPanelManager, m => m.Init()); }
+    public void InitHeadPanel() { HeadPanelManager = OpenPanel(HeadPanelManager, m => m.Init()); }
+    public void InitHintPanel() { HintPanelManager = OpenPanel(HintPanelManager, m => m.Init()); }
+    public void InitIntensifyPanel() { IntensifyPanelManager = OpenPanel(IntensifyPanelManager, m => m.Init()); }
+    public void InitInventoryPanel() { InventoryPanelManager = OpenPanel(InventoryPanelManager, m => m.Init()); }
+    public void InitJiePanel() { JiePanelManager = OpenPanel(JiePanelManager, m => m.Init()); }
+    public void InitMailBoxPanel() { MailBoxPanelManager = OpenPanel(MailBoxPanelManager, m => m.Init()); }
+    public void InitMailPanel() { MailPanelManager = OpenPanel(MailPanelManager, m => m.Init()); }
+    public void InitMainPanel() { MainPanelManager = OpenPanel(MainPanelManager, m => m.Init()); }
+    public void InitMakePanel() { MakePanelManager = OpenPanel(MakePanelManager, m => m.Init()); }
+    public void InitMatrixPanel() { MatrixPanelManager = OpenPanel(MatrixPanelManager, m => m.Init()); }
+    public void InitMetroPanel() { MetroPanelManager = OpenPanel(MetroPanelManager, m => m.Init()); }
+    public void InitNewPasswrodPanel() { NewPasswrodPanelManager = OpenPanel(NewPasswrodPanelManager, m => m.Init()); }
+    public void InitNewRegPanel() { NewRegPanelManager = OpenPanel(NewRegPanelManager, m => m.Init()); }
+    public void InitNiuPanel() { NiuPanelManager = OpenPanel(NiuPanelManager, m => m.Init()); }
+    public void InitNpcRequirePanel() { NpcRequirePanelManager = OpenPanel(NpcRequirePanelManager, m => m.Init()); }
+    public void InitPackPanel() { PackPanelManager = OpenPanel(PackPanelManager, m => m.Init()); }
+    public void InitPedlarPanel() { PedlarPanelManager = OpenPanel(PedlarPanelManager, m => m.Init()); }
+    public void InitPrayPanel() { PrayPanelManager = OpenPanel(PrayPanelManager, m => m.Init()); }
+    public void InitPropShowPanel() { PropShowPanelManager = OpenPanel(PropShowPanelManager, m => m.Init()); }
+    public void InitRaisePanel() { RaisePanelManager = OpenPanel(RaisePanelManager, m => m.Init()); }
+    public void InitReBuildPanel() { ReBuildPanelManager = OpenPanel(ReBuildPanelManager, m => m.Init()); }
+    public void InitReadPanel() { ReadPanelManager = OpenPanel(ReadPanelManager, m => m.Init()); ReadPanel = ReadPanelManager.gameObject; }
+    public void InitRecPanel() { RecPanelManager = OpenPanel(RecPanelManager, m => m.Init()); }
+    public void InitRegisterPanel() { RegisterPanelManager = OpenPanel(RegisterPanelManager, m => m.Init()); }
+    public void InitRenamePanel() { RenamePanelManager = OpenPanel(RenamePanelManager, m => m.Init()); }
+    public void InitSciencePanel() { SciencePanelManager = OpenPanel(SciencePanelManager, m => m.Init()); }
+    public void InitSelectPanel() { SelectPanelManager = OpenPanel(SelectPanelManager, m => m.Init()); }
+    public void InitSetPanel() { SetPanelManager = OpenPanel(SetPanelManager, m => m.Init()); }
+    public void InitSleepPanel() { SleepPanelManager = OpenPanel(SleepPanelManager, m => m.Init()); }
+    public void InitStudyPanel() { StudyPanelManager = OpenPanel(StudyPanelManager, m => m.Init()); }
+    public void InitTalentPanel() { TalentPanelManager = OpenPanel(TalentPanelManager, m => m.Init()); }
+    public void InitTaskPanel() { TaskPanelManager = OpenPanel(TaskPanelManager, m => m.Init()); }
+    public void InitUpdatePanel() { UpdatePanelManager = OpenPanel(UpdatePanelManager, m => m.Init()); }
+    public void InitWMapPanel() { WMapPanelManager = OpenPanel(WMapPanelManager, m => m.Init()); }
+}

@@ -1,0 +1,11 @@
+// Stands in for Unity's UIBehaviour (UnityEngine.EventSystems), the base of the UI components.
+namespace UnityEngine.EventSystems
+{
+    public abstract class UIBehaviour : MonoBehaviour
+    {
+        public virtual bool IsActive()
+        {
+            return isActiveAndEnabled;
+        }
+    }
+}
