@@ -25,13 +25,18 @@ public class NetworkSocketManager : MonoBehaviour
     /// 开启消息线程
     /// </summary>
     public Thread Clientthread;
+    /// <summary>
+    /// 服务器端口
+    /// </summary>
+    public static int Port = 1234;
 
     public void Init()
     {
         clientsocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-        IPEndPoint clientipe = new IPEndPoint(IPAddress.Parse("127.0.0.1"), 1234);
+        IPEndPoint clientipe = new IPEndPoint(IPAddress.Parse("127.0.0.1"), Port);
         clientsocket.Connect(clientipe);
         Clientthread = new Thread(new ThreadStart(ClientServer));
+        Clientthread.IsBackground = true;
         Clientthread.Start();
         //解决重连
         StopCoroutine("Anew");

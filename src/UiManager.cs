@@ -144,7 +144,8 @@ public class UiManager : MonoBehaviour
     }
 
     // 界面: 第一次创建于Canvas下, 之后重新显示并置顶
-    T OpenPanel<T>(T manager, System.Action<T> init) where T : MonoBehaviour
+    // (the field is set before Init runs: the panels' Init reach their manager through it)
+    void OpenPanel<T>(ref T manager, System.Action<T> init) where T : MonoBehaviour
     {
         if (manager == null)
         {
@@ -156,53 +157,52 @@ public class UiManager : MonoBehaviour
         }
         manager.gameObject.SetActive(true);
         manager.transform.SetAsLastSibling();
-        return manager;
     }
 
-    public void InitAccoutDesPanel() { AccoutDesPanelManager = OpenPanel(AccoutDesPanelManager, m => m.Init()); AccoutDesPanel = AccoutDesPanelManager.gameObject; }
-    public void InitArchivePanel() { ArchivePanelManager = OpenPanel(ArchivePanelManager, m => m.Init()); }
-    public void InitBoxPanel() { BoxPanelManager = OpenPanel(BoxPanelManager, m => m.Init()); }
-    public void InitBuildPanel() { BuildPanelManager = OpenPanel(BuildPanelManager, m => m.Init()); }
-    public void InitDiaryPanel() { DiaryPanelManager = OpenPanel(DiaryPanelManager, m => m.Init()); }
-    public void InitDiePanel() { DiePanelManager = OpenPanel(DiePanelManager, m => m.Init()); }
-    public void InitEntPanel() { EntPanelManager = OpenPanel(EntPanelManager, m => m.Init()); }
-    public void InitEquipPanel() { EquipPanelManager = OpenPanel(EquipPanelManager, m => m.Init()); }
-    public void InitFarmPanel() { FarmPanelManager = OpenPanel(FarmPanelManager, m => m.Init()); }
-    public void InitFavorabilityPanel() { FavorabilityPanelManager = OpenPanel(FavorabilityPanelManager, m => m.Init()); }
-    public void InitFindPanel() { FindPanelManager = OpenPanel(FindPanelManager, m => m.Init()); }
-    public void InitGatherPanel() { GatherPanelManager = OpenPanel(GatherPanelManager, m => m.Init()); }
-    public void InitHeadPanel() { HeadPanelManager = OpenPanel(HeadPanelManager, m => m.Init()); }
-    public void InitHintPanel() { HintPanelManager = OpenPanel(HintPanelManager, m => m.Init()); }
-    public void InitIntensifyPanel() { IntensifyPanelManager = OpenPanel(IntensifyPanelManager, m => m.Init()); }
-    public void InitInventoryPanel() { InventoryPanelManager = OpenPanel(InventoryPanelManager, m => m.Init()); }
-    public void InitJiePanel() { JiePanelManager = OpenPanel(JiePanelManager, m => m.Init()); }
-    public void InitMailBoxPanel() { MailBoxPanelManager = OpenPanel(MailBoxPanelManager, m => m.Init()); }
-    public void InitMailPanel() { MailPanelManager = OpenPanel(MailPanelManager, m => m.Init()); }
-    public void InitMainPanel() { MainPanelManager = OpenPanel(MainPanelManager, m => m.Init()); }
-    public void InitMakePanel() { MakePanelManager = OpenPanel(MakePanelManager, m => m.Init()); }
-    public void InitMatrixPanel() { MatrixPanelManager = OpenPanel(MatrixPanelManager, m => m.Init()); }
-    public void InitMetroPanel() { MetroPanelManager = OpenPanel(MetroPanelManager, m => m.Init()); }
-    public void InitNewPasswrodPanel() { NewPasswrodPanelManager = OpenPanel(NewPasswrodPanelManager, m => m.Init()); }
-    public void InitNewRegPanel() { NewRegPanelManager = OpenPanel(NewRegPanelManager, m => m.Init()); }
-    public void InitNiuPanel() { NiuPanelManager = OpenPanel(NiuPanelManager, m => m.Init()); }
-    public void InitNpcRequirePanel() { NpcRequirePanelManager = OpenPanel(NpcRequirePanelManager, m => m.Init()); }
-    public void InitPackPanel() { PackPanelManager = OpenPanel(PackPanelManager, m => m.Init()); }
-    public void InitPedlarPanel() { PedlarPanelManager = OpenPanel(PedlarPanelManager, m => m.Init()); }
-    public void InitPrayPanel() { PrayPanelManager = OpenPanel(PrayPanelManager, m => m.Init()); }
-    public void InitPropShowPanel() { PropShowPanelManager = OpenPanel(PropShowPanelManager, m => m.Init()); }
-    public void InitRaisePanel() { RaisePanelManager = OpenPanel(RaisePanelManager, m => m.Init()); }
-    public void InitReBuildPanel() { ReBuildPanelManager = OpenPanel(ReBuildPanelManager, m => m.Init()); }
-    public void InitReadPanel() { ReadPanelManager = OpenPanel(ReadPanelManager, m => m.Init()); ReadPanel = ReadPanelManager.gameObject; }
-    public void InitRecPanel() { RecPanelManager = OpenPanel(RecPanelManager, m => m.Init()); }
-    public void InitRegisterPanel() { RegisterPanelManager = OpenPanel(RegisterPanelManager, m => m.Init()); }
-    public void InitRenamePanel() { RenamePanelManager = OpenPanel(RenamePanelManager, m => m.Init()); }
-    public void InitSciencePanel() { SciencePanelManager = OpenPanel(SciencePanelManager, m => m.Init()); }
-    public void InitSelectPanel() { SelectPanelManager = OpenPanel(SelectPanelManager, m => m.Init()); }
-    public void InitSetPanel() { SetPanelManager = OpenPanel(SetPanelManager, m => m.Init()); }
-    public void InitSleepPanel() { SleepPanelManager = OpenPanel(SleepPanelManager, m => m.Init()); }
-    public void InitStudyPanel() { StudyPanelManager = OpenPanel(StudyPanelManager, m => m.Init()); }
-    public void InitTalentPanel() { TalentPanelManager = OpenPanel(TalentPanelManager, m => m.Init()); }
-    public void InitTaskPanel() { TaskPanelManager = OpenPanel(TaskPanelManager, m => m.Init()); }
-    public void InitUpdatePanel() { UpdatePanelManager = OpenPanel(UpdatePanelManager, m => m.Init()); }
-    public void InitWMapPanel() { WMapPanelManager = OpenPanel(WMapPanelManager, m => m.Init()); }
+    public void InitAccoutDesPanel() { OpenPanel(ref AccoutDesPanelManager, m => m.Init()); AccoutDesPanel = AccoutDesPanelManager.gameObject; }
+    public void InitArchivePanel() { OpenPanel(ref ArchivePanelManager, m => m.Init()); }
+    public void InitBoxPanel() { OpenPanel(ref BoxPanelManager, m => m.Init()); }
+    public void InitBuildPanel() { OpenPanel(ref BuildPanelManager, m => m.Init()); }
+    public void InitDiaryPanel() { OpenPanel(ref DiaryPanelManager, m => m.Init()); }
+    public void InitDiePanel() { OpenPanel(ref DiePanelManager, m => m.Init()); }
+    public void InitEntPanel() { OpenPanel(ref EntPanelManager, m => m.Init()); }
+    public void InitEquipPanel() { OpenPanel(ref EquipPanelManager, m => m.Init()); }
+    public void InitFarmPanel() { OpenPanel(ref FarmPanelManager, m => m.Init()); }
+    public void InitFavorabilityPanel() { OpenPanel(ref FavorabilityPanelManager, m => m.Init()); }
+    public void InitFindPanel() { OpenPanel(ref FindPanelManager, m => m.Init()); }
+    public void InitGatherPanel() { OpenPanel(ref GatherPanelManager, m => m.Init()); }
+    public void InitHeadPanel() { OpenPanel(ref HeadPanelManager, m => m.Init()); }
+    public void InitHintPanel() { OpenPanel(ref HintPanelManager, m => m.Init()); }
+    public void InitIntensifyPanel() { OpenPanel(ref IntensifyPanelManager, m => m.Init()); }
+    public void InitInventoryPanel() { OpenPanel(ref InventoryPanelManager, m => m.Init()); }
+    public void InitJiePanel() { OpenPanel(ref JiePanelManager, m => m.Init()); }
+    public void InitMailBoxPanel() { OpenPanel(ref MailBoxPanelManager, m => m.Init()); }
+    public void InitMailPanel() { OpenPanel(ref MailPanelManager, m => m.Init()); }
+    public void InitMainPanel() { OpenPanel(ref MainPanelManager, m => m.Init()); }
+    public void InitMakePanel() { OpenPanel(ref MakePanelManager, m => m.Init()); }
+    public void InitMatrixPanel() { OpenPanel(ref MatrixPanelManager, m => m.Init()); }
+    public void InitMetroPanel() { OpenPanel(ref MetroPanelManager, m => m.Init()); }
+    public void InitNewPasswrodPanel() { OpenPanel(ref NewPasswrodPanelManager, m => m.Init()); }
+    public void InitNewRegPanel() { OpenPanel(ref NewRegPanelManager, m => m.Init()); }
+    public void InitNiuPanel() { OpenPanel(ref NiuPanelManager, m => m.Init()); }
+    public void InitNpcRequirePanel() { OpenPanel(ref NpcRequirePanelManager, m => m.Init()); }
+    public void InitPackPanel() { OpenPanel(ref PackPanelManager, m => m.Init()); }
+    public void InitPedlarPanel() { OpenPanel(ref PedlarPanelManager, m => m.Init()); }
+    public void InitPrayPanel() { OpenPanel(ref PrayPanelManager, m => m.Init()); }
+    public void InitPropShowPanel() { OpenPanel(ref PropShowPanelManager, m => m.Init()); }
+    public void InitRaisePanel() { OpenPanel(ref RaisePanelManager, m => m.Init()); }
+    public void InitReBuildPanel() { OpenPanel(ref ReBuildPanelManager, m => m.Init()); }
+    public void InitReadPanel() { OpenPanel(ref ReadPanelManager, m => m.Init()); ReadPanel = ReadPanelManager.gameObject; }
+    public void InitRecPanel() { OpenPanel(ref RecPanelManager, m => m.Init()); }
+    public void InitRegisterPanel() { OpenPanel(ref RegisterPanelManager, m => m.Init()); }
+    public void InitRenamePanel() { OpenPanel(ref RenamePanelManager, m => m.Init()); }
+    public void InitSciencePanel() { OpenPanel(ref SciencePanelManager, m => m.Init()); }
+    public void InitSelectPanel() { OpenPanel(ref SelectPanelManager, m => m.Init()); }
+    public void InitSetPanel() { OpenPanel(ref SetPanelManager, m => m.Init()); }
+    public void InitSleepPanel() { OpenPanel(ref SleepPanelManager, m => m.Init()); }
+    public void InitStudyPanel() { OpenPanel(ref StudyPanelManager, m => m.Init()); }
+    public void InitTalentPanel() { OpenPanel(ref TalentPanelManager, m => m.Init()); }
+    public void InitTaskPanel() { OpenPanel(ref TaskPanelManager, m => m.Init()); }
+    public void InitUpdatePanel() { OpenPanel(ref UpdatePanelManager, m => m.Init()); }
+    public void InitWMapPanel() { OpenPanel(ref WMapPanelManager, m => m.Init()); }
 }

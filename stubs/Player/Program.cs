@@ -11,6 +11,7 @@ public static class Program
         for (int i = 0; i + 1 < args.Length; i++)
         {
             if (args[i] == "--data") data = args[i + 1];
+            if (args[i] == "--port") NetworkSocketManager.Port = int.Parse(args[i + 1]);
         }
         GamePlayer game = GamePlayer.Start(data);
         string line;
