@@ -30,6 +30,7 @@ public class DataManager
     public List<Famwork> famwork;
     public List<Farm> farm;
     public List<Feed> feed;
+    public List<Fish> fish;
     public List<Friend> friend;
     public List<FriendAsk> friendask;
     public List<FriendReply> friendreply;
@@ -97,6 +98,7 @@ public class DataManager
         famwork = Load<Famwork>("famwork");
         farm = Load<Farm>("farm");
         feed = Load<Feed>("feed");
+        fish = Load<Fish>("fish");
         friend = Load<Friend>("friend");
         friendask = Load<FriendAsk>("friendask");
         friendreply = Load<FriendReply>("friendreply");

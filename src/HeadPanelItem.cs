@@ -12,7 +12,15 @@ public class HeadPanelItem : MonoBehaviour
     }
     private void OnChink()
     {
-        UiManager._Instance.playerdata.Face = str;
+        //头像存图标编号
+        for (int i = 0; i < DataManager._Instance.face.Count; i++)
+        {
+            if (DataManager._Instance.face[i].Id == str)
+            {
+                UiManager._Instance.playerdata.Face = DataManager._Instance.face[i].IconId;
+                break;
+            }
+        }
         UiManager._Instance.AccoutDesPanelManager.AccoutDesPanelctrl.Refresh();
     }
 }

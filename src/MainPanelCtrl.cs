@@ -1096,6 +1096,7 @@ public class MainPanelCtrl : MonoBehaviour
     public void TaskOpen()
     {
         UiManager._Instance.InitTaskPanel();
+        UiManager._Instance.TaskPanelManager.TaskPanelctrl.Refresh();
     }
     // 农
     public void Farm()

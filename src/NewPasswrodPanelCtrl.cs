@@ -8,17 +8,12 @@ public class NewPasswrodPanelCtrl : MonoBehaviour
     {
         NewPasswrodPanelmanager = this.gameObject.GetComponent<NewPasswrodPanelManager>();
     }
-    // 确定新密码
+    // 确定新密码: 找回面板手机号的账号
     public void Enter()
     {
-        if (NewPasswrodPanelmanager.NewPasswrodPanelview.NewPasswordInput.text == "")
-        {
-            Tools.HinPanel(Tools.StrHin(607));
-            return;
-        }
         if (NewPasswrodPanelmanager.NewPasswrodPanelview.EnterPasswordInput.text != NewPasswrodPanelmanager.NewPasswrodPanelview.NewPasswordInput.text)
         {
-            Tools.HinPanel(Tools.StrHin(656));
+            Tools.HinPanel(Tools.StrHin(608));
             return;
         }
         for (int i = 0; i < DataManager._Instance.acc.Count; i++)
@@ -32,6 +27,6 @@ public class NewPasswrodPanelCtrl : MonoBehaviour
                 return;
             }
         }
-        Tools.HinPanel(Tools.StrHin(613));
+        Tools.HinPanel(Tools.StrHin(605));
     }
 }

@@ -26,17 +26,12 @@ public class NewRegPanelCtrl : MonoBehaviour
         NewRegPanelmanager.NewRegPanelview.GainBtn.transform.Find("Text").GetComponent<Text>().text = Tools.StrHin(648);
         Tools.HinPanel(Tools.StrHin(650));
     }
-    // 注册
+    // 注册: 手机号, 密码, 确认密码, 用户协议
     public void Register()
     {
         if (NewRegPanelmanager.NewRegPanelview.CellphoneInput.text == "")
         {
             Tools.HinPanel(Tools.StrHin(604));
-            return;
-        }
-        if (NewRegPanelmanager.NewRegPanelview.VerifyInput.text == "")
-        {
-            Tools.HinPanel(Tools.StrHin(647));
             return;
         }
         if (NewRegPanelmanager.NewRegPanelview.PasswordInput.text == "")
@@ -46,19 +41,19 @@ public class NewRegPanelCtrl : MonoBehaviour
         }
         if (NewRegPanelmanager.NewRegPanelview.EnterPasswordInput.text != NewRegPanelmanager.NewRegPanelview.PasswordInput.text)
         {
-            Tools.HinPanel(Tools.StrHin(656));
+            Tools.HinPanel(Tools.StrHin(608));
             return;
         }
         if (!NewRegPanelmanager.NewRegPanelview.AgreementToggle.isOn)
         {
-            Debug.Log("请同意用户协议");
+            Tools.HinPanel(Tools.StrHin(609));
             return;
         }
         for (int i = 0; i < DataManager._Instance.acc.Count; i++)
         {
             if (NewRegPanelmanager.NewRegPanelview.CellphoneInput.text == DataManager._Instance.acc[i].Account)
             {
-                Debug.Log("账号已存在");
+                Tools.HinPanel(Tools.StrHin(610));
                 return;
             }
         }
@@ -71,10 +66,6 @@ public class NewRegPanelCtrl : MonoBehaviour
         DataManager._Instance.acc.Add(acc);
         string str = JsonConvert.SerializeObject(DataManager._Instance.acc);
         Tools.Save("Accout.txt", str);
-        DataManager._Instance.Curret = acc;
-        UiManager._Instance.InitArchivePanel();
-        UiManager._Instance.ArchivePanelManager.ArchivePanelctrl.Refresh();
-        UiManager._Instance.RegisterPanelManager.gameObject.SetActive(false);
         Back();
     }
 }

@@ -11,7 +11,7 @@ public class PlayerAction : MonoBehaviour
     public float Range;
 
     /// <summary>
-    /// Hit frame of a melee clip: the target within the weapon's MaxRange (2 bare-handed) takes Attack.
+    /// Hit frame of a melee clip: the target within the weapon's MaxRange (2 bare-handed, as PlayerAttack) takes Attack.
     /// </summary>
     private void Hit()
     {
@@ -21,7 +21,7 @@ public class PlayerAction : MonoBehaviour
         float max = 2;
         for (int i = 0; i < DataManager._Instance.weapon.Count; i++)
         {
-            if (DataManager._Instance.weapon[i].Id == UiManager._Instance.playerdata.AcctonArchive[0].Weapon)
+            if (DataManager._Instance.weapon[i].Id == UiManager._Instance.playerdata.AcctonArchive[0].Weapon && DataManager._Instance.weapon[i].Id != 1)
             {
                 max = DataManager._Instance.weapon[i].MaxRange;
                 break;
@@ -57,6 +57,8 @@ public class PlayerAction : MonoBehaviour
         else if (go.tag == "Enemy" && go.GetComponent<EnemyMoveAi>().Hp > 0)
         {
             go.GetComponent<EnemyMoveAi>().Hp -= Attack;
+            go.GetComponent<EnemyMoveAi>().ByAtt(UiManager._Instance.player);
+            go.GetComponent<EnemyMoveAi>().AttRepel();
             Tools.SubtractHp(go.transform.position, Attack, 0);
         }
     }
@@ -87,5 +89,23 @@ public class PlayerAction : MonoBehaviour
     private void OutBusy()
     {
         UiManager._Instance.player.GetComponent<PlayerMoveAi>().isBusy = false;
+    }
+
+    /// <summary>
+    /// The cast of the fishing clip lands: the wait for a bite begins and the Tool button pulls (MainPanelCtrl.fish 2).
+    /// </summary>
+    private void FishThrow()
+    {
+        UiManager._Instance.player.GetComponent<PlayerMoveAi>().Fish();
+        UiManager._Instance.MainPanelManager.MainPanelctrl.fish = 2;
+        UiManager._Instance.player.GetComponent<PlayerMoveAi>().isBusy = false;
+    }
+
+    /// <summary>
+    /// Last frame of the pull: the Tool button casts again (MainPanelCtrl.fish 0).
+    /// </summary>
+    private void FishOver()
+    {
+        UiManager._Instance.MainPanelManager.MainPanelctrl.fish = 0;
     }
 }

@@ -129,6 +129,10 @@ public class PlayerMoveAi : MonoBehaviour
                 dir = Quaternion.Euler(0, Camera.main.transform.eulerAngles.y, 0) * dir;
                 mmRigidbody.MovePosition(mmRigidbody.position + dir * speed * Time.fixedDeltaTime); //优化方案
             }
+            else
+            {
+                Dj();
+            }
 
 
         });

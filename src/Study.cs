@@ -10,4 +10,8 @@ public class Study
     public int NameTX;
     public int Tips;
     public int NpcId;
+    //学习一次的花费与获得的天赋经验
+    public int Gold;
+    public int Ep;
+    public int AddExp;
 }

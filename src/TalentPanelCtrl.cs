@@ -18,6 +18,7 @@ public class TalentPanelCtrl : MonoBehaviour
 
     public void BackBtn()
     {
+        Expurgate();
         gameObject.SetActive(false);
     }
 

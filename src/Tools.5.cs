@@ -642,18 +642,23 @@ public partial class Tools : MonoBehaviour
         return GenerateTWO(MapId, NpcId, initial, RotX, RotY, RotZ, UiManager._Instance.WeaponRig, UiManager._Instance.WeaponLeft, UiManager._Instance.BackObj, 0);
     }
 
-    public static void PlayerFishing(int id)//釣魚收穫
+    public static void PlayerFishing(int id)//釣魚收穫: 釣點的魚表 PropA-E 隨機一種, MinN-MaxN 條
     {
-        Toil fishtoil = PlayerToolsInteraction(id);
-        for (int i = 0; i < DataManager._Instance.drop.Count; i++)
+        for (int i = 0; i < DataManager._Instance.fish.Count; i++)
         {
-            if (DataManager._Instance.drop[i].Id == fishtoil.DropId)
+            if (DataManager._Instance.fish[i].NpcId == id)
             {
-                Product pro = DropOutTWO(i);
-                if (pro != null)
+                int[] props = { DataManager._Instance.fish[i].PropA, DataManager._Instance.fish[i].PropB, DataManager._Instance.fish[i].PropC, DataManager._Instance.fish[i].PropD, DataManager._Instance.fish[i].PropE };
+                int n = 0;
+                while (n < props.Length && props[n] > 0)
                 {
-                    PlayerGatherTWO(pro.PropId, pro.Amount);
+                    n++;
                 }
+                if (n > 0)
+                {
+                    PlayerGatherTWO(props[UnityEngine.Random.Range(0, n)], UnityEngine.Random.Range(DataManager._Instance.fish[i].MinN, DataManager._Instance.fish[i].MaxN + 1));
+                }
+                break;
             }
         }
         UiManager._Instance.MainPanelManager.MainPanelctrl.Refresh();

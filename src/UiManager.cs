@@ -44,7 +44,7 @@ public class UiManager : MonoBehaviour
     public float Light;
     public int dreamType;
     public int keji;
-    public int MaxPackNum = 40;
+    public int MaxPackNum = 20;//背包格子上限: JiePanelCtrl 只有第16-20格的价格
     public int GetIntId;
 
     public AccoutDesPanelManager AccoutDesPanelManager;
@@ -130,21 +130,45 @@ public class UiManager : MonoBehaviour
         }
         Archive archive = playerdata.AcctonArchive[0];
         archive.PlayerSence = scene.name;
+        // 新场景的物体
+        GroundGrid = GameObject.Find("GroundGrid");
+        Ground = GameObject.Find("Ground");
+        GameMap = GameObject.Find("GameMap");
+        Directionallight = GameObject.Find("Directional light");
+        DataManager._Instance.sun = Directionallight;
+        Camera.main.GetComponent<MainCameraNove>().isCameraMove = true;
+        isWhetherAttack = true;
         Tools.PlayerGenerate(new Vector3(archive.PlaceX, archive.PlaceY, archive.PlaceZ));
+        // 场景相机的位置 (同 CameraFollow.Init 的地图相机)
+        Camera.main.transform.position = new Vector3(player.transform.position.x + 14.851f, 30, player.transform.position.z + 14.851f);
+        Camera.main.transform.rotation = Quaternion.Euler(55, 225, 0);
         Tools.GenerateMap(playerdata.MapId);
         Tools.GenerateEnemy(playerdata.MapId);
         Tools.Restore(playerdata.MapId);
         if (playerdata.MapId == 100)
         {
+            // 玩家建造的建筑
+            for (int i = 0; i < playerdata.PlayerArchitecture.Count; i++)
+            {
+                Architecture a = playerdata.PlayerArchitecture[i];
+                Tools.Generate(0, a.ID, new Vector3(a.x, a.y, a.z), a.Rotx, a.Roty, a.Rotz, WeaponRig, WeaponLeft, BackObj);
+            }
             Tools.MapFamily();
             Tools.HomeShop();
+        }
+        // 主界面随场景新建: 摇杆接上新的玩家, 显示地图名
+        if (MainPanelManager != null)
+        {
+            MainPanelManager.gameObject.SetActive(false);
+            Destroy(MainPanelManager.gameObject);
+            MainPanelManager = null;
         }
         InitMainPanel();
         MainPanelManager.MainPanelctrl.Refresh();
     }
 
     // 界面: 第一次创建于Canvas下, 之后重新显示并置顶
-    // (the field is set before Init runs: the panels' Init reach their manager through it)
+    // (the field is set before Init runs: the panels' Init reach their manager through it; a panel its Init closed stays closed)
     void OpenPanel<T>(ref T manager, System.Action<T> init) where T : MonoBehaviour
     {
         if (manager == null)
@@ -155,7 +179,10 @@ public class UiManager : MonoBehaviour
             manager = panel.AddComponent<T>();
             init(manager);
         }
-        manager.gameObject.SetActive(true);
+        else
+        {
+            manager.gameObject.SetActive(true);
+        }
         manager.transform.SetAsLastSibling();
     }
 

@@ -43,8 +43,11 @@ public class NetworkTests
                 Console.SetOut(log);
                 GamePlayer game = StartTests.NewGame();
                 UiManager._Instance.NetworkSocketManager.Send(2, "hello");
-                for (int i = 0; i < 200 && !log.ToString().Contains("\\\"c\\\":1001"); i++) Thread.Sleep(10);
-                game.Do("wait 0.1");
+                for (int i = 0; i < 200 && !log.ToString().Contains("\nReNetModel"); i++)
+                {
+                    Thread.Sleep(10);
+                    game.Do("wait 0.02");
+                }
             }
             finally
             {

@@ -37,16 +37,21 @@ public class GamePlayer
     {
         string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return "";
-        try
+        if (w[0] == "wait" || w[0] == "show" || w[0] == "look" || w[0] == "hold") return Command(w[0], w.Skip(1).ToArray());
+        // Other input is handled inside one frame, before Update, as Unity's EventSystem does.
+        string said = "";
+        EngineLoop.Frame(Step, () =>
         {
-            string said = Command(w[0], w.Skip(1).ToArray());
-            if (w[0] != "wait" && w[0] != "show" && w[0] != "look") EngineLoop.Frame(Step);
-            return said;
-        }
-        catch (ArgumentException e)
-        {
-            return e.Message;
-        }
+            try
+            {
+                said = Command(w[0], w.Skip(1).ToArray());
+            }
+            catch (ArgumentException e)
+            {
+                said = e.Message;
+            }
+        });
+        return said;
     }
 
     string Command(string verb, string[] a)
@@ -69,7 +74,7 @@ public class GamePlayer
                 toggle.isOn = !toggle.isOn;
                 return "";
             case "joy":
-                Joystick stick = EngineLoop.AllObjects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Joystick>()).FirstOrDefault(j => j != null);
+                Joystick stick = EngineLoop.AllObjects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Joystick>()).FirstOrDefault();
                 if (stick == null) throw new ArgumentException("no joystick on screen");
                 stick.Hold(new Vector2(Number(a[0]), Number(a[1])));
                 return "";
@@ -80,10 +85,20 @@ public class GamePlayer
                 target.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
                 return "";
             case "drag":
+                // The finger presses the object, moves over the ground to (X, Z) and lets go: world objects read it from
+                // Input.mousePosition (OnMouseDown/Drag/Up), UI items from the pointer events.
                 GameObject moved = Find(a[0]);
+                bool onCanvas = moved.transform.root == UiManager._Instance.Canvas.transform;
+                Vector3 from = onCanvas ? UiManager._Instance.player.transform.position : moved.transform.root.position;
+                PointerEventData finger = new PointerEventData(EventSystem.current) { position = Camera.main.WorldToScreenPoint(from) };
+                Input.SetMouse(finger.position, true);
+                foreach (IPointerDownHandler h in moved.GetComponents<IPointerDownHandler>()) h.OnPointerDown(finger);
                 moved.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
-                moved.transform.position = new Vector3(Number(a[1]), moved.transform.position.y, Number(a[2]));
+                finger.position = Camera.main.WorldToScreenPoint(onCanvas ? new Vector3(Number(a[1]), from.y, Number(a[2])) : GroundPoint(from, Number(a[1]), Number(a[2])));
+                Input.SetMouse(finger.position, true);
                 moved.SendMessage("OnMouseDrag", SendMessageOptions.DontRequireReceiver);
+                Input.SetMouse(finger.position, false);
+                foreach (IPointerUpHandler h in moved.GetComponents<IPointerUpHandler>()) h.OnPointerUp(finger);
                 moved.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
                 return "";
             case "hold":
@@ -112,16 +127,26 @@ public class GamePlayer
         return float.Parse(s, CultureInfo.InvariantCulture);
     }
 
+    // Where the finger points to move a world object from `from` to (x, z): in the middle of that grid cell (the game moves
+    // whole cells), at the object's depth from the camera (the game reads the pointer with ScreenToWorldPoint at that depth).
+    static Vector3 GroundPoint(Vector3 from, float x, float z)
+    {
+        Transform eye = Camera.main.transform;
+        Vector3 p = new Vector3(x + 0.5f * Math.Sign(x - from.x), from.y, z + 0.5f * Math.Sign(z - from.z));
+        if (Math.Abs(eye.forward.y) > 1e-6f) p.y += Vector3.Dot(from - p, eye.forward) / eye.forward.y;
+        return p;
+    }
+
     // Siblings of one name are told apart as NAME#1, NAME#2, ... in sibling order.
     public static string PathOf(Transform t)
     {
-        return t.parent == null ? t.name : PathOf(t.parent) + "/" + NameOf(t);
+        return t.parent == null ? NameOf(t) : PathOf(t.parent) + "/" + NameOf(t);
     }
 
     static string NameOf(Transform t)
     {
         int same = 0, index = 0;
-        foreach (Transform sibling in t.parent)
+        foreach (Transform sibling in t.parent != null ? t.parent.Cast<Transform>() : EngineLoop.Roots.Select(o => o.transform))
         {
             if (sibling.name != t.name) continue;
             same++;

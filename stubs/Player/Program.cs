@@ -14,8 +14,10 @@ public static class Program
             if (args[i] == "--port") NetworkSocketManager.Port = int.Parse(args[i + 1]);
         }
         GamePlayer game = GamePlayer.Start(data);
+        bool quit = false;
+        UnityEngine.Application.quitting += () => quit = true;
         string line;
-        while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+        while (!quit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
             string said = game.Do(line);
             if (said.Length > 0) Console.Write(said.EndsWith("\n") ? said : said + "\n");

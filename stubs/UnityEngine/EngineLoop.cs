@@ -41,7 +41,8 @@ namespace UnityEngine
 
         // One frame: Start of new components; FixedUpdate + physics step (as many fixed steps as dt covers); Update; Invoke timers and coroutines;
         // LateUpdate; WaitForEndOfFrame coroutines; destroys; the scene load asked for.
-        public static void Frame(float dt)
+        // `input` is the player's input of this frame, handled just before Update as Unity's EventSystem does.
+        public static void Frame(float dt, Action input = null)
         {
             Time.BeginFrame(dt);
             s_FixedAccumulator += Time.deltaTime;
@@ -56,6 +57,7 @@ namespace UnityEngine
                 Time.EndFixedStep();
             }
             RunStarts();
+            input?.Invoke();
             CallAll("Update");
             Scheduler.RunInvokes();
             Scheduler.Resume(Coroutine.Wait.Frame);

@@ -33,6 +33,10 @@ namespace UnityEngine
                 {
                     GameObject go = new GameObject(name, null, true);
                     go.m_IsPlaceholder = true;
+                    // The game's model prefabs (under "Obj/") carry a collider standing on their pivot; the building frame
+                    // the code puts them in does not, and its ground quad "BuildingSize" lies flat; the player's prefab holds its own.
+                    if (path == "Obj/StaticObj/Architecture") go.transform.Find("BuildingSize").localRotation = Quaternion.Euler(90, 0, 0);
+                    else if (path.StartsWith("Obj/") && !path.StartsWith("Obj/Player/")) go.AddComponent<BoxCollider>().center = new Vector3(0, 0.5f, 0);
                     return go;
                 });
                 return systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject) ? prefab : prefab.GetComponent(systemTypeInstance);

@@ -43,6 +43,8 @@ namespace UnityEngine
 
         public Transform GetChild(int index)
         {
+            // On a placeholder the missing children of the unwritten prefab are made, as Find makes them.
+            while (index >= m_Children.Count && index >= 0 && gameObject.IsPlaceholder && !gameObject.m_Destroyed) new GameObject("Child" + m_Children.Count, this, false);
             if (index < 0 || index >= m_Children.Count) throw new UnityException("Transform child out of bounds");
             return m_Children[index];
         }

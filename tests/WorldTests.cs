@@ -1,0 +1,535 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Issue 6: the world. Each test starts a new game in "Main" (the player at (36, 2, 38)); the camera's yaw of 225 makes
+// `joy 0 1` walk towards -x and -z.
+public class WorldTests
+{
+    public static GamePlayer InWorld()
+    {
+        GamePlayer game = StartTests.NewGame();
+        game.Do("click EnterBtn");
+        game.Do("click ArchiveItem(Clone)#1");
+        game.Do("click StarGameBtn");
+        return game;
+    }
+
+    public static Archive Archive { get { return UiManager._Instance.playerdata.AcctonArchive[0]; } }
+    public static PlayerMoveAi Player { get { return UiManager._Instance.player.GetComponent<PlayerMoveAi>(); } }
+    public static MainPanelCtrl Hud { get { return UiManager._Instance.MainPanelManager.MainPanelctrl; } }
+
+    public static GameObject Spawned(string name)
+    {
+        return EngineLoop.Roots.FirstOrDefault(o => o.name == name + "(Clone)");
+    }
+
+    // Puts the player beside a world object (dx, dz away) and lets one physics step run its trigger.
+    public static GameObject Beside(GamePlayer game, string name, float dx = 1, float dz = 1)
+    {
+        GameObject target = Spawned(name);
+        UiManager._Instance.player.transform.position = target.transform.position + new Vector3(dx, 0, dz);
+        game.Do("wait 0.02");
+        return target;
+    }
+
+    // The last line of `show`: the newest toast.
+    public static string Toast(GamePlayer game)
+    {
+        string last = game.Do("show").TrimEnd('\n').Split('\n').Last();
+        return last.Substring(last.IndexOf(": ") + 2);
+    }
+
+    public static int Held(int prop)
+    {
+        return Tools.NowPropNum(prop);
+    }
+
+    [Fact]
+    public void TheJoystickWalksThePlayerAndTheCameraAndLettingGoStopsIt()
+    {
+        GamePlayer game = InWorld();
+        Vector3 camera = Camera.main.transform.position;
+        Animator body = UiManager._Instance.player.transform.Find("Body").GetComponent<Animator>();
+        game.Do("joy 0 1");
+        game.Do("wait 0.5");
+        Vector3 walked = UiManager._Instance.player.transform.position - new Vector3(36, 2, 38);
+        Assert.InRange(walked.magnitude, 1.9f, 2.3f);
+        Assert.True(walked.x < 0 && walked.z < 0);
+        Assert.Equal(225, UiManager._Instance.player.transform.eulerAngles.y, 1);
+        Assert.Equal(Player.speed, body.GetFloat("Speed"));
+        Assert.Equal(camera + walked, Camera.main.transform.position);
+        game.Do("joy 0 0");
+        Vector3 stopped = UiManager._Instance.player.transform.position;
+        game.Do("wait 0.5");
+        Assert.Equal(stopped, UiManager._Instance.player.transform.position);
+        Assert.Equal(0, body.GetFloat("Speed"));
+        Assert.False(Hud.isMove);
+        game.Do("wait 30");
+        string saved = File.ReadAllText(Path.Combine(Application.persistentDataPath, "Accout.txt"));
+        Assert.Contains("\"PlaceX\":" + stopped.x.ToString(System.Globalization.CultureInfo.InvariantCulture), saved);
+    }
+
+    [Fact]
+    public void ComingNearATreeTargetsItWithItsNameAndWalkingAwayClearsIt()
+    {
+        GamePlayer game = InWorld();
+        game.Do("joy 0 1");
+        game.Do("wait 0.55");
+        game.Do("joy 0 0");
+        GameObject tree = Spawned("Tree");
+        Assert.Same(tree, Player.go);
+        Assert.Equal(2, Hud.Opt);
+        Assert.Equal(3001, Player.GoId);
+        Assert.Contains("Tree(Clone)/ND/NBack/NameShow: " + Tools.StrHin(33001), string.Join("\n", tree.GetComponentsInChildren<UnityEngine.UI.Text>().Select(t => GamePlayer.PathOf(t.transform) + ": " + t.text)));
+        game.Do("joy 0 -1");
+        game.Do("wait 0.5");
+        game.Do("joy 0 0");
+        Assert.Null(Player.go);
+        Assert.Equal(0, Hud.Opt);
+    }
+
+    [Fact]
+    public void ABedNearbyTurnsTheToolIntoItsIcon()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "Bed");
+        Assert.Equal(5, Hud.Opt);
+        Assert.Equal("104", UiManager._Instance.MainPanelManager.MainPanelview.Tool_Prop.sprite.name);
+    }
+
+    [Fact]
+    public void ChoppingTheTreeShowsTheReadBarAndEachWorkEventHarvestsUntilItIsGone()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "Tree");
+        game.Do("click Tool");
+        Assert.True(Player.isBusy);
+        Assert.True(UiManager._Instance.player.transform.Find("Body").GetComponent<Animator>().GetBool("Chop"));
+        game.Do("wait 1");
+        Assert.InRange(UiManager._Instance.ReadPanelManager.ReadPanelview.Slider.value, 0.4f, 0.6f);
+        game.Do("event Body Work");
+        Assert.False(Player.isBusy);
+        Assert.Equal(95, Archive.PlayerPower);
+        game.Do("event Body Work");
+        Assert.Equal(0, Held(202));
+        game.Do("event Body Work");
+        Assert.Equal(85, Archive.PlayerPower);
+        Assert.Equal(2, Held(202));
+        Assert.Equal(105, Archive.Gold);
+        Assert.Equal(10, Archive.Exp);
+        Assert.Equal(2, Archive.GuideId);
+        game.Do("wait 0.1");
+        Assert.Null(Spawned("Tree"));
+        Assert.Null(Player.go);
+    }
+
+    [Fact]
+    public void GatheringIsRefusedWithTheTextOfEachMissingNeed()
+    {
+        GamePlayer game = InWorld();
+        BotanyInteraction tree = Beside(game, "Tree", 1.8f, 1.8f).GetComponent<BotanyInteraction>();
+        game.Do("click Tool");
+        Assert.Equal(Tools.StrHin(514), Toast(game));
+        Beside(game, "Tree");
+        tree.TalentLv = 2;
+        game.Do("click Tool");
+        Assert.Equal(Tools.StrHin(61001) + Tools.StrHin(515), Toast(game));
+        tree.TalentLv = 1;
+        tree.PropId = 202;
+        tree.PropQTY = 1;
+        game.Do("click Tool");
+        Assert.Equal(Tools.StrHin(511), Toast(game));
+        Archive.PlayerPower = 2;
+        game.Do("click Tool");
+        Assert.Equal(Tools.StrHin(513), Toast(game));
+        tree.TimesNumber = 0;
+        game.Do("click Tool");
+        Assert.Equal(Tools.StrHin(516), Toast(game));
+        Assert.False(Player.isBusy);
+    }
+
+    [Fact]
+    public void ABoarHitFightsBackAndKilledDropsExpAndMeatAndCanThenBeGathered()
+    {
+        GamePlayer game = InWorld();
+        PreyMoveAi boar = Beside(game, "Boar").GetComponent<PreyMoveAi>();
+        Assert.Equal(1, Hud.Opt);
+        game.Do("click Tool");
+        Assert.True(Player.isBusy);
+        Assert.Equal(99, Archive.PlayerPower);
+        game.Do("event Body Hit");
+        game.Do("event Body OutBusy");
+        Assert.Equal(10, boar.Hp);
+        Assert.False(Player.isBusy);
+        game.Do("wait 0.2");
+        Assert.True(boar.GetComponent<Animator>().GetBool("Combat"));
+        game.Do("event Boar(Clone) SubtractHp");
+        Assert.Equal(70, Archive.Hp);
+        game.Do("click Tool");
+        game.Do("event Body Hit");
+        game.Do("event Body OutBusy");
+        game.Do("wait 0.1");
+        Assert.Equal(1, boar.Form);
+        Assert.Equal(20, Archive.Exp);
+        Assert.Equal(1, Held(206));
+        Beside(game, "Boar", 5, 5);
+        Beside(game, "Boar");
+        Assert.Equal(2, Hud.Opt);
+        game.Do("click Tool");
+        game.Do("event Body Work");
+        Assert.Equal(2, Held(206));
+        Assert.Equal(25, Archive.Exp);
+        Assert.Null(Player.go);
+    }
+
+    [Fact]
+    public void ARabbitHitRunsAwayFromThePlayer()
+    {
+        GamePlayer game = InWorld();
+        GameObject rabbit = Beside(game, "Rabbit");
+        float near = Vector3.Distance(rabbit.transform.position, UiManager._Instance.player.transform.position);
+        game.Do("click Tool");
+        game.Do("event Body Hit");
+        game.Do("wait 0.5");
+        Assert.Equal(20, rabbit.GetComponent<PreyMoveAi>().Hp);
+        Assert.True(Vector3.Distance(rabbit.transform.position, UiManager._Instance.player.transform.position) > near + 1);
+    }
+
+    [Fact]
+    public void BittenToNoHpThePlayerDiesAndTheDeathPanelOpens()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "Boar");
+        game.Do("click Tool");
+        game.Do("event Body Hit");
+        Archive.Hp = 30;
+        game.Do("event Boar(Clone) SubtractHp");
+        Assert.Equal(0, Archive.Hp);
+        Assert.True(UiManager._Instance.DiePanelManager.gameObject.activeSelf);
+        Assert.False(UiManager._Instance.MainPanelManager.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void AnAttackNeedsEnergyAndTheWeaponsAmmo()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "Boar");
+        Archive.PlayerPower = 0;
+        game.Do("click Tool");
+        Assert.Equal(Tools.StrHin(513), Toast(game));
+        Archive.PlayerPower = 10;
+        Archive.Weapon = 3;
+        UiManager._Instance.playerdata.AcctonWeapon.Add(new AcctonWeapon { Id = 3, State = 2 });
+        DataManager._Instance.weapon.First(w => w.Id == 3).PropId = 206;
+        DataManager._Instance.weapon.First(w => w.Id == 3).PropNum = 1;
+        game.Do("click Tool");
+        Assert.Equal(Tools.StrHin(511) + " : " + Tools.StrHin(50206), Toast(game));
+        Assert.False(Player.isBusy);
+        Tools.PlayerGatherTWO(206, 1);
+        game.Do("click Tool");
+        Assert.True(Player.isBusy);
+        Assert.Equal(0, Held(206));
+    }
+
+    [Fact]
+    public void AWolfHitChasesThePlayerBitesAndKilledGivesItsExpAndGoes()
+    {
+        GamePlayer game = InWorld();
+        GameObject wolf = Tools.GenerateTWO(100, 2101, UiManager._Instance.player.transform.position + new Vector3(1, 0, 1), 0, 0, 0);
+        game.Do("wait 0.02");
+        Assert.Equal(1, Hud.Opt);
+        game.Do("click Tool");
+        game.Do("event Body Hit");
+        EnemyMoveAi enemy = wolf.GetComponent<EnemyMoveAi>();
+        Assert.Equal(40, enemy.Hp);
+        Assert.True(enemy.isAtt);
+        UiManager._Instance.player.transform.position += new Vector3(-3, 0, 0);
+        game.Do("event Wolf(Clone) OutBusy");
+        game.Do("wait 1");
+        Assert.True(Vector3.Distance(wolf.transform.position, UiManager._Instance.player.transform.position) < 2.5f);
+        game.Do("event Wolf(Clone) SubtractHp");
+        Assert.Equal(90, Archive.Hp);
+        enemy.Hp = 0;
+        game.Do("wait 0.1");
+        Assert.Equal(20, Archive.Exp);
+        Assert.Equal("Untagged", wolf.tag);
+        game.Do("wait 20");
+        Assert.Null(Spawned("Wolf"));
+    }
+
+    [Fact]
+    public void AtTheFishingSpotACastThenAPullWhenItBitesCatchesTheSpotsFish()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "Pond");
+        Assert.Equal(11, Hud.Opt);
+        game.Do("click Tool");
+        Assert.Equal(98, Archive.PlayerPower);
+        game.Do("event Body FishThrow");
+        Player.Number = Player.DownCount = 3;
+        game.Do("wait 3.5");
+        Assert.Equal(Tools.StrHin(517), Toast(game));
+        game.Do("click Tool");
+        Assert.InRange(Held(207), 1, 2);
+        game.Do("event Body FishOver");
+        Assert.Equal(0, Hud.fish);
+    }
+
+    [Fact]
+    public void APullBeforeTheBiteCatchesNothing()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "Pond");
+        game.Do("click Tool");
+        game.Do("event Body FishThrow");
+        game.Do("wait 1");
+        game.Do("click Tool");
+        Assert.Equal(0, Held(207));
+    }
+
+    [Fact]
+    public void TheVillagersQuestIsTakenHandedInWithItsWoodAndPaysGoldAndExp()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "Villager");
+        Assert.Equal(3, Hud.Opt);
+        game.Do("click Tool");
+        Assert.Contains("TaskPanel/Bg/ShowTips: " + Tools.StrHin(65201), game.Do("show"));
+        game.Do("click TaskPanel/Bg/OBtn");
+        Assert.Equal(Tools.StrHin(618), Toast(game));
+        game.Do("click Diary");
+        Assert.Contains(": " + Tools.StrHin(65101), game.Do("show"));
+        game.Do("click DiaryPanel/Bg/BackBtn");
+        game.Do("click Tool");
+        game.Do("click TaskPanel/Bg/OBtn");
+        Assert.Equal(Tools.StrHin(617), Toast(game));
+        Tools.PlayerGatherTWO(202, 3);
+        game.Do("click TaskPanel/Bg/OBtn");
+        Assert.Equal(0, Held(202));
+        Assert.Equal(110, Archive.Gold);
+        Assert.Equal(20, Archive.Exp);
+        Assert.Equal(3, UiManager._Instance.playerdata.PlayrTask.Single().State);
+        Assert.Contains("TaskPanel/Bg/OBtn/Text: " + Tools.StrHin(629), game.Do("show"));
+    }
+
+    [Fact]
+    public void PastTheGuideTheTrackerFollowsTheTakenQuest()
+    {
+        GamePlayer game = InWorld();
+        Archive.GuideId = 99;
+        Beside(game, "Villager");
+        game.Do("click Tool");
+        game.Do("click TaskPanel/Bg/OBtn");
+        Assert.Contains("MainPanel/Bg/Diary/Title: " + Tools.StrHin(65001), game.Do("show"));
+    }
+
+    [Fact]
+    public void FishingNeedsEnergyAndTheSpotsBait()
+    {
+        GamePlayer game = InWorld();
+        BotanyInteraction pond = Beside(game, "Pond").GetComponent<BotanyInteraction>();
+        Archive.PlayerPower = 1;
+        game.Do("click Tool");
+        Assert.Equal(Tools.StrHin(513), Toast(game));
+        Archive.PlayerPower = 10;
+        pond.PropId = 206;
+        pond.PropQTY = 1;
+        game.Do("click Tool");
+        Assert.Equal(Tools.StrHin(511) + " " + Tools.StrHin(50206), Toast(game));
+        Assert.False(Player.isBusy);
+    }
+
+    [Fact]
+    public void SleepingInTheBedHidesThePlayerRefillsEnergyAndWakesAtFull()
+    {
+        GamePlayer game = InWorld();
+        Archive.PlayerPower = 90;
+        GameObject bed = Beside(game, "Bed");
+        game.Do("click Tool");
+        game.Do("click SleepPanel/SleepBtn");
+        Assert.False(UiManager._Instance.player.transform.Find("Body").gameObject.activeSelf);
+        Assert.True(bed.transform.Find("Sleep").gameObject.activeSelf);
+        Assert.False(UiManager._Instance.MainPanelManager.gameObject.activeSelf);
+        game.Do("click SleepPanel/Tips/CmBtn");
+        Assert.Equal(1, UiManager._Instance.dreamType);
+        game.Do("wait 2.5");
+        Assert.Equal(94, Archive.PlayerPower);
+        game.Do("wait 3");
+        Assert.Equal(100, Archive.PlayerPower);
+        game.Do("click SleepPanel/SleepBtn");
+        Assert.Equal(Tools.StrHin(563), Toast(game));
+        Assert.True(UiManager._Instance.player.transform.Find("Body").gameObject.activeSelf);
+        Assert.False(bed.transform.Find("Sleep").gameObject.activeSelf);
+        Assert.False(Player.isBusy);
+    }
+
+    [Fact]
+    public void TheForestPathTakesThePlayerToTheForestsEntryPoint()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "ForestPath");
+        Assert.Equal(6, Hud.Opt);
+        game.Do("click Tool");
+        game.Do("wait 0.1");
+        Assert.Equal("Map101", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal(302, UiManager._Instance.playerdata.MapId);
+        Assert.Equal(new Vector3(20, 2, 20), UiManager._Instance.player.transform.position);
+        Assert.Contains("\"PlayerSence\":\"Map101\"", File.ReadAllText(Path.Combine(Application.persistentDataPath, "Accout.txt")));
+    }
+
+    [Fact]
+    public void AMapChangeTriggerLoadsTheMapItIsNamedAfter()
+    {
+        GamePlayer game = InWorld();
+        GameObject trigger = new GameObject("Map101");
+        trigger.tag = "TZ";
+        trigger.AddComponent<BoxCollider>();
+        trigger.transform.position = UiManager._Instance.player.transform.position + new Vector3(1, 0, 0);
+        game.Do("wait 0.1");
+        Assert.Equal("Map101", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal(new Vector3(20, 2, 20), UiManager._Instance.player.transform.position);
+    }
+
+    [Fact]
+    public void TheTeleporterListsTheMatricesAndARebuiltOneTakesThePlayerThereForEnergy()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "Teleporter");
+        Assert.Equal(13, Hud.Opt);
+        game.Do("click Tool");
+        MatrixItem[] items = UiManager._Instance.MatrixPanelManager.MatrixPanelview.Content.GetComponentsInChildren<MatrixItem>();
+        Assert.Equal(new[] { 1, 0 }, items.Select(i => i.ID));
+        Assert.Contains("MatrixItem(Clone)#2/Text: " + Tools.StrHin(20302), game.Do("show"));
+        UiManager._Instance.playerdata.completed.Single(c => c.Id == 2).Npcid = 5003;
+        game.Do("click Tool");
+        game.Do("click MatrixItem(Clone)#2");
+        game.Do("wait 0.1");
+        Assert.Equal(90, Archive.PlayerPower);
+        Assert.Equal("Map101", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal(new Vector3(22, 2, 24), UiManager._Instance.player.transform.position);
+    }
+
+    [Fact]
+    public void ATeleportNeedsItsEnergy()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "Teleporter");
+        Archive.PlayerPower = 4;
+        game.Do("click Tool");
+        game.Do("click MatrixItem(Clone)#1");
+        Assert.Equal(Tools.StrHin(513), Toast(game));
+        Assert.Equal("Main", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void TheMetroRidesToTheForestStationForItsFare()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "MetroStation");
+        Assert.Equal(22, Hud.Opt);
+        game.Do("click Tool");
+        string shown = game.Do("show");
+        Assert.Contains("MetroD(Clone)/Name: " + Tools.StrHin(20302), shown);
+        Assert.Contains("MetroD(Clone)/Gold: 10", shown);
+        game.Do("click MetroD(Clone)");
+        Assert.Equal(90, Archive.Gold);
+        game.Do("wait 0.1");
+        Assert.Equal("Map101", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal(new Vector3(30, 2, 32), UiManager._Instance.player.transform.position);
+        Assert.Equal(0, Archive.onMet);
+        Assert.True(UiManager._Instance.MainPanelManager.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheMetroRefusesWithoutTheFareOrToAStationNotRebuilt()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "MetroStation");
+        Archive.Gold = 5;
+        game.Do("click Tool");
+        game.Do("click MetroD(Clone)");
+        Assert.Equal(Tools.StrHin(536), Toast(game));
+        Archive.Gold = 50;
+        UiManager._Instance.playerdata.completed.Single(c => c.Id == 5).Npcid = 0;
+        game.Do("click MetroD(Clone)");
+        Assert.Equal(Tools.StrHin(744), Toast(game));
+        Assert.Equal(50, Archive.Gold);
+    }
+
+    [Fact]
+    public void ThePedlarListsHisGoodsAndSellsOneForGold()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "Pedlar");
+        Assert.Equal(10, Hud.Opt);
+        game.Do("click Tool");
+        string shown = game.Do("show");
+        Assert.Contains("PedlarItem(Clone)#1/Name: " + Tools.StrHin(50206), shown);
+        Assert.Contains("PedlarItem(Clone)#1/Price: 15" + Tools.StrHin(106), shown);
+        Assert.Contains("PedlarItem(Clone)#2/Qty: 1", shown);
+        game.Do("click PedlarItem(Clone)#1");
+        Assert.Equal(85, Archive.Gold);
+        Assert.Equal(2, Held(206));
+        Archive.Gold = 5;
+        game.Do("click PedlarItem(Clone)#1");
+        Assert.Equal(Tools.StrHin(536), Toast(game));
+        Assert.Equal(2, Held(206));
+    }
+
+    [Fact]
+    public void ACrystalPedlarTakesCrystalsAndRefusesWhenShort()
+    {
+        GamePlayer game = InWorld();
+        DataManager._Instance.pedlar[0].Type = 2;
+        Beside(game, "Pedlar");
+        game.Do("click Tool");
+        game.Do("click PedlarItem(Clone)#2");
+        Assert.Equal(92, Archive.Crystal);
+        Assert.Equal(100, Archive.Gold);
+        Archive.Crystal = 3;
+        game.Do("click PedlarItem(Clone)#2");
+        Assert.Equal(Tools.StrHin(696), Toast(game));
+        Assert.Equal(1, Held(207));
+    }
+
+    [Fact]
+    public void TheTeacherTeachesTheTalentStepForGoldAndEnergyUntilItLevels()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "Teacher");
+        Assert.Equal(14, Hud.Opt);
+        game.Do("click Tool");
+        string shown = game.Do("show");
+        Assert.Contains("StudyPanel/Bg/Name: " + Tools.StrHin(61001) + "1" + Tools.StrHin(33), shown);
+        Assert.Contains("StudyPanel/Bg/Exp: " + Tools.StrHin(560) + "0 / 100", shown);
+        game.Do("click StudyBtn");
+        Assert.Equal(80, Archive.Gold);
+        Assert.Equal(90, Archive.PlayerPower);
+        Assert.Contains("StudyPanel/Bg/Exp: " + Tools.StrHin(560) + "50 / 100", game.Do("show"));
+        game.Do("click StudyBtn");
+        TalentData woodcutting = UiManager._Instance.playerdata.Talentdata.Single(t => t.ID == 1);
+        Assert.Equal(2, woodcutting.Lv);
+        Assert.Equal(0, woodcutting.Exp);
+        shown = game.Do("show");
+        Assert.Contains("StudyPanel/Bg/Name: " + Tools.StrHin(61001) + "2" + Tools.StrHin(33), shown);
+        Assert.Contains("StudyPanel/Bg/Exp: " + Tools.StrHin(561), shown);
+    }
+
+    [Fact]
+    public void ALessonNeedsItsGoldAndEnergy()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "Teacher");
+        Archive.Gold = 10;
+        game.Do("click Tool");
+        game.Do("click StudyBtn");
+        Assert.Equal(Tools.StrHin(536), Toast(game));
+        Archive.Gold = 100;
+        Archive.PlayerPower = 5;
+        game.Do("click StudyBtn");
+        Assert.Equal(Tools.StrHin(513), Toast(game));
+        Assert.Equal(0, UiManager._Instance.playerdata.Talentdata.Single(t => t.ID == 1).Exp);
+    }
+}
