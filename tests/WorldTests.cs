@@ -532,4 +532,209 @@ public class WorldTests
         Assert.Equal(Tools.StrHin(513), Toast(game));
         Assert.Equal(0, UiManager._Instance.playerdata.Talentdata.Single(t => t.ID == 1).Exp);
     }
+
+    [Fact]
+    public void TheEnchanterRaisesTheChosenSwordForGoldEnergyAndWoodUpToItsMaxView()
+    {
+        GamePlayer game = InWorld();
+        Tools.PlayerGatherTWO(202, 2);
+        Beside(game, "Enchanter");
+        Assert.Equal(15, Hud.Opt);
+        game.Do("click Tool");
+        game.Do("click IntensifyItem(Clone)#3");
+        Assert.Contains("Strong/Tips: " + Tools.StrHin(103) + "100%" + Tools.StrHin(104), game.Do("show"));
+        game.Do("click IntensifyBtn");
+        Assert.Equal(2, UiManager._Instance.playerdata.AcctonWeapon.Single(w => w.Id == 3).Lv);
+        Assert.Equal(80, Archive.Gold);
+        Assert.Equal(95, Archive.PlayerPower);
+        Assert.Equal(0, Held(202));
+        game.Do("click SelectBtn");
+        game.Do("click IntensifyItem(Clone)#3");
+        IntensifyPanelView view = UiManager._Instance.IntensifyPanelManager.IntensifyPanelview;
+        Assert.True(view.lvMax.activeSelf);
+        Assert.False(view.Strong.activeSelf);
+        Assert.Equal(Tools.StrHin(60001) + ":6", view.AddDataText.text);
+    }
+
+    [Fact]
+    public void PrayingWithEveryNeedMetRaisesTheLevelCap()
+    {
+        GamePlayer game = InWorld();
+        Archive.LV = 10;
+        Archive.Mw = 5;
+        Archive.Cn = 1;
+        Tools.PlayerGatherTWO(202, 3);
+        Beside(game, "Shrine");
+        Assert.Equal(16, Hud.Opt);
+        game.Do("click Tool");
+        string shown = game.Do("show");
+        Assert.Contains("PrayPanel/Bg/ShowLv: " + Tools.StrHin(688) + "20" + Tools.StrHin(33), shown);
+        Assert.Contains("PrayPanel/Bg/Tips: " + Tools.StrHin(684) + "50" + Tools.StrHin(106), shown);
+        game.Do("click PrayBtn");
+        Assert.Equal(20, Archive.MaxLV);
+        Assert.Equal(50, Archive.Gold);
+        Assert.Equal(0, Held(202));
+    }
+
+    [Fact]
+    public void APrayerIsRefusedForLevelRenownTalentGoldAndOfferingsInTurn()
+    {
+        GamePlayer game = InWorld();
+        Beside(game, "Shrine");
+        game.Do("click Tool");
+        Assert.Contains("PrayPanel/Bg/Tips: " + Tools.StrHin(681) + "(1/10)", game.Do("show"));
+        game.Do("click PrayBtn");
+        Assert.Equal(Tools.StrHin(685), Toast(game));
+        Archive.LV = 10;
+        game.Do("click PrayBtn");
+        Assert.Equal(Tools.StrHin(686), Toast(game));
+        Archive.Mw = 5;
+        game.Do("click PrayBtn");
+        Assert.Equal(Tools.StrHin(687), Toast(game));
+        Archive.Cn = 1;
+        Archive.Gold = 10;
+        game.Do("click PrayBtn");
+        Assert.Equal(Tools.StrHin(536), Toast(game));
+        Archive.Gold = 100;
+        game.Do("click PrayBtn");
+        Assert.Equal(Tools.StrHin(524), Toast(game));
+        Assert.Equal(10, Archive.MaxLV);
+    }
+
+    [Fact]
+    public void AFriendsRepliesAddFriendshipUntilItLevelsAndTheFriendAnswersInABubble()
+    {
+        GamePlayer game = InWorld();
+        GameObject farmer = Beside(game, "Farmer");
+        Assert.Equal(17, Hud.Opt);
+        game.Do("click Tool");
+        string shown = game.Do("show");
+        Assert.Contains("FavorabilityPanel/Bg/PlotText: " + Tools.StrHin(67001), shown);
+        Assert.Contains("FavorabilityPanel/Bg/PresentEXP: 0 / 100", shown);
+        Assert.Contains("FavoranilityItem(Clone)#2/Text: " + Tools.StrHin(67102), shown);
+        game.Do("click FavoranilityItem(Clone)#1");
+        FriendData farmerData = UiManager._Instance.playerdata.Frienddata.Single(f => f.Id == 2);
+        Assert.Equal(60, farmerData.Exp);
+        Assert.Equal(95, Archive.PlayerPower);
+        Assert.Equal(Tools.StrHin(67201), farmer.transform.Find("SD/DBack/Dialogue").GetComponent<UnityEngine.UI.Text>().text);
+        game.Do("click Tool");
+        game.Do("click FavoranilityItem(Clone)#2");
+        Assert.Equal(2, farmerData.Lv);
+        Assert.Equal(0, farmerData.Exp);
+        Assert.Equal(1, Held(207));
+    }
+
+    [Fact]
+    public void AFriendAtMaxLevelOnlySaysSoInABubble()
+    {
+        GamePlayer game = InWorld();
+        UiManager._Instance.playerdata.Frienddata.Single(f => f.Id == 2).Lv = 4;
+        GameObject farmer = Beside(game, "Farmer");
+        game.Do("click Tool");
+        Assert.False(UiManager._Instance.FavorabilityPanelManager.gameObject.activeSelf);
+        Assert.Equal(Tools.StrHin(700), farmer.transform.Find("SD/DBack/Dialogue").GetComponent<UnityEngine.UI.Text>().text);
+    }
+
+    // The inn's guest spawner is not in the code (nothing calls ShopDeal): the test calls it as that spawner would.
+    static GameObject SeatedGuest(GamePlayer game)
+    {
+        ShopDeal.Generate();
+        ShopDeal.Init(0);
+        game.Do("wait 4");
+        return Spawned("Guest");
+    }
+
+    [Fact]
+    public void AnInnGuestWalksInOrdersAndServedPaysGoldAndExpThenLeaves()
+    {
+        GamePlayer game = InWorld();
+        ShopNpcMove guest = SeatedGuest(game).GetComponent<ShopNpcMove>();
+        Assert.True(guest.isGoods);
+        Assert.True(Vector3.Distance(new Vector3(56, 2, 28), guest.transform.position) < 0.1f);
+        Assert.Equal(1, UiManager._Instance.playerdata.shopinn.Single().OrderDishes);
+        Tools.PlayerGatherTWO(204, 1);
+        Beside(game, "Guest");
+        Assert.Equal(18, Hud.Opt);
+        game.Do("click Tool");
+        Assert.Contains("NpcRequirePanel/Bg/PriceText: 30 " + Tools.StrHin(106), game.Do("show"));
+        game.Do("click NpcRequirePanel/Bg/EnterBtn");
+        Assert.Equal(130, Archive.Gold);
+        Assert.Equal(99, Archive.PlayerPower);
+        Assert.Equal(2, Archive.Exp);
+        Assert.Equal(0, Held(204));
+        Assert.Equal(0, UiManager._Instance.playerdata.shopinn.Single().State);
+        game.Do("wait 5");
+        Assert.Null(Spawned("Guest"));
+    }
+
+    [Fact]
+    public void ServingWithoutTheDishIsRefusedAndDecliningSendsTheGuestAwayForRenown()
+    {
+        GamePlayer game = InWorld();
+        SeatedGuest(game);
+        Archive.Mw = 3;
+        Beside(game, "Guest");
+        game.Do("click Tool");
+        game.Do("click NpcRequirePanel/Bg/EnterBtn");
+        Assert.Equal(Tools.StrHin(511), Toast(game));
+        game.Do("click NpcRequirePanel/Bg/BackBtn");
+        Assert.Equal(2, Archive.Mw);
+        Assert.Equal(100, Archive.Gold);
+        game.Do("wait 5");
+        Assert.Null(Spawned("Guest"));
+    }
+
+    // An animal pen as the build mode makes it (Tools.Generate and its PlayerArchitecture record); the pen prefab's
+    // RaiseCh/RaiseNu and the animal prefab's Raise, DWji/DWnu and "Dw" tag are not written, so the test puts them on.
+    static GameObject Pen<TPen, TAnimal>(GamePlayer game, int objectId) where TPen : Component where TAnimal : Component
+    {
+        GameObject build = Tools.Generate(0, objectId, new Vector3(30, 2, 12), 0, 0, 0, "WeaponRig", "WeaponLeft", "BackObj");
+        UiManager._Instance.playerdata.PlayerArchitecture.Add(new Architecture { ID = objectId, x = 30, y = 2, z = 12 });
+        build.AddComponent<TPen>();
+        game.Do("wait 0.02");
+        GameObject animal = build.transform.Find("DW").GetChild(0).gameObject;
+        animal.tag = "Dw";
+        animal.AddComponent<Raise>();
+        animal.AddComponent<TAnimal>();
+        game.Do("wait 0.04");
+        return animal;
+    }
+
+    [Fact]
+    public void TheHenFedItsSeedsAndEnergyLaysAnEggInItsNestAfterItsTime()
+    {
+        GamePlayer game = InWorld();
+        GameObject hen = Pen<RaiseCh, DWji>(game, 4441);
+        Tools.PlayerGatherTWO(205, 2);
+        UiManager._Instance.player.transform.position = hen.transform.position + new Vector3(1, 0, 1);
+        game.Do("wait 0.02");
+        Assert.Equal(19, Hud.Opt);
+        Assert.Equal(Tools.StrHin(678), hen.transform.Find("SD/DBack/Dialogue").GetComponent<UnityEngine.UI.Text>().text);
+        game.Do("click Tool");
+        Assert.Contains("RaisePanel/Bg/Name: " + Tools.StrHin(68001), game.Do("show"));
+        game.Do("click RaiesBtn");
+        Assert.Equal(0, Held(205));
+        Assert.Equal(95, Archive.PlayerPower);
+        game.Do("wait 1");
+        Architecture pen = UiManager._Instance.playerdata.PlayerArchitecture.Single(a => a.ID == 4441);
+        Assert.Equal(1, pen.isManufacture);
+        game.Do("wait 30");
+        Assert.Equal(2, pen.isManufacture);
+        Assert.NotNull(hen.transform.parent.parent.Find("FZ/JD").GetComponent<BotanyInteraction>());
+    }
+
+    [Fact]
+    public void TheCowFedGivesItsMilkAfterItsTime()
+    {
+        GamePlayer game = InWorld();
+        GameObject cow = Pen<RaiseNu, DWnu>(game, 4442);
+        Tools.PlayerGatherTWO(205, 2);
+        UiManager._Instance.player.transform.position = cow.transform.position + new Vector3(1, 0, 1);
+        game.Do("wait 0.02");
+        game.Do("click Tool");
+        game.Do("click RaiesBtn");
+        game.Do("wait 31");
+        Assert.Equal(2, UiManager._Instance.playerdata.PlayerArchitecture.Single(a => a.ID == 4442).isManufacture);
+        Assert.Equal(3059, cow.transform.parent.parent.Find("Nc/Milk").GetComponent<BotanyInteraction>().Id);
+    }
 }

@@ -85,6 +85,8 @@ public class GamePlayer
                 target.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
                 return "";
             case "drag":
+                float unused;
+                if (a.Length == 2 && !float.TryParse(a[1], NumberStyles.Float, CultureInfo.InvariantCulture, out unused)) return DragOnto(Find(a[0]), Find(a[1]));
                 // The finger presses the object, moves over the ground to (X, Z) and lets go: world objects read it from
                 // Input.mousePosition (OnMouseDown/Drag/Up), UI items from the pointer events.
                 GameObject moved = Find(a[0]);
@@ -120,6 +122,17 @@ public class GamePlayer
             default:
                 throw new ArgumentException("unknown command: " + verb);
         }
+    }
+
+    // A UI item dragged onto another UI object: the pointer events of Unity's EventSystem, in their order.
+    static string DragOnto(GameObject dragged, GameObject onto)
+    {
+        PointerEventData finger = new PointerEventData(EventSystem.current) { pointerDrag = dragged, pointerCurrentRaycast = new RaycastResult { gameObject = onto } };
+        foreach (IBeginDragHandler h in dragged.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(finger);
+        foreach (IDragHandler h in dragged.GetComponents<IDragHandler>()) h.OnDrag(finger);
+        foreach (IDropHandler h in onto.GetComponents<IDropHandler>()) h.OnDrop(finger);
+        foreach (IEndDragHandler h in dragged.GetComponents<IEndDragHandler>()) h.OnEndDrag(finger);
+        return "";
     }
 
     static float Number(string s)
