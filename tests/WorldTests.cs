@@ -7,15 +7,6 @@ using Xunit;
 // `joy 0 1` walk towards -x and -z.
 public class WorldTests
 {
-    public static GamePlayer InWorld()
-    {
-        GamePlayer game = StartTests.NewGame();
-        game.Do("click EnterBtn");
-        game.Do("click ArchiveItem(Clone)#1");
-        game.Do("click StarGameBtn");
-        return game;
-    }
-
     public static Archive Archive { get { return UiManager._Instance.playerdata.AcctonArchive[0]; } }
     public static PlayerMoveAi Player { get { return UiManager._Instance.player.GetComponent<PlayerMoveAi>(); } }
     public static MainPanelCtrl Hud { get { return UiManager._Instance.MainPanelManager.MainPanelctrl; } }
@@ -41,15 +32,10 @@ public class WorldTests
         return last.Substring(last.IndexOf(": ") + 2);
     }
 
-    public static int Held(int prop)
-    {
-        return Tools.NowPropNum(prop);
-    }
-
     [Fact]
     public void TheJoystickWalksThePlayerAndTheCameraAndLettingGoStopsIt()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Vector3 camera = Camera.main.transform.position;
         Animator body = UiManager._Instance.player.transform.Find("Body").GetComponent<Animator>();
         game.Do("joy 0 1");
@@ -74,7 +60,7 @@ public class WorldTests
     [Fact]
     public void ComingNearATreeTargetsItWithItsNameAndWalkingAwayClearsIt()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         game.Do("joy 0 1");
         game.Do("wait 0.55");
         game.Do("joy 0 0");
@@ -93,7 +79,7 @@ public class WorldTests
     [Fact]
     public void ABedNearbyTurnsTheToolIntoItsIcon()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "Bed");
         Assert.Equal(5, Hud.Opt);
         Assert.Equal("104", UiManager._Instance.MainPanelManager.MainPanelview.Tool_Prop.sprite.name);
@@ -102,7 +88,7 @@ public class WorldTests
     [Fact]
     public void ChoppingTheTreeShowsTheReadBarAndEachWorkEventHarvestsUntilItIsGone()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "Tree");
         game.Do("click Tool");
         Assert.True(Player.isBusy);
@@ -113,10 +99,10 @@ public class WorldTests
         Assert.False(Player.isBusy);
         Assert.Equal(95, Archive.PlayerPower);
         game.Do("event Body Work");
-        Assert.Equal(0, Held(202));
+        Assert.Equal(0, Tools.NowPropNum(202));
         game.Do("event Body Work");
         Assert.Equal(85, Archive.PlayerPower);
-        Assert.Equal(2, Held(202));
+        Assert.Equal(3, Tools.NowPropNum(202));
         Assert.Equal(105, Archive.Gold);
         Assert.Equal(10, Archive.Exp);
         Assert.Equal(2, Archive.GuideId);
@@ -128,7 +114,7 @@ public class WorldTests
     [Fact]
     public void GatheringIsRefusedWithTheTextOfEachMissingNeed()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         BotanyInteraction tree = Beside(game, "Tree", 1.8f, 1.8f).GetComponent<BotanyInteraction>();
         game.Do("click Tool");
         Assert.Equal(Tools.StrHin(514), Toast(game));
@@ -153,7 +139,7 @@ public class WorldTests
     [Fact]
     public void ABoarHitFightsBackAndKilledDropsExpAndMeatAndCanThenBeGathered()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         PreyMoveAi boar = Beside(game, "Boar").GetComponent<PreyMoveAi>();
         Assert.Equal(1, Hud.Opt);
         game.Do("click Tool");
@@ -173,13 +159,13 @@ public class WorldTests
         game.Do("wait 0.1");
         Assert.Equal(1, boar.Form);
         Assert.Equal(20, Archive.Exp);
-        Assert.Equal(1, Held(206));
+        Assert.Equal(1, Tools.NowPropNum(206));
         Beside(game, "Boar", 5, 5);
         Beside(game, "Boar");
         Assert.Equal(2, Hud.Opt);
         game.Do("click Tool");
         game.Do("event Body Work");
-        Assert.Equal(2, Held(206));
+        Assert.Equal(2, Tools.NowPropNum(206));
         Assert.Equal(25, Archive.Exp);
         Assert.Null(Player.go);
     }
@@ -187,7 +173,7 @@ public class WorldTests
     [Fact]
     public void ARabbitHitRunsAwayFromThePlayer()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         GameObject rabbit = Beside(game, "Rabbit");
         float near = Vector3.Distance(rabbit.transform.position, UiManager._Instance.player.transform.position);
         game.Do("click Tool");
@@ -200,7 +186,7 @@ public class WorldTests
     [Fact]
     public void BittenToNoHpThePlayerDiesAndTheDeathPanelOpens()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "Boar");
         game.Do("click Tool");
         game.Do("event Body Hit");
@@ -214,7 +200,7 @@ public class WorldTests
     [Fact]
     public void AnAttackNeedsEnergyAndTheWeaponsAmmo()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "Boar");
         Archive.PlayerPower = 0;
         game.Do("click Tool");
@@ -230,13 +216,13 @@ public class WorldTests
         Tools.PlayerGatherTWO(206, 1);
         game.Do("click Tool");
         Assert.True(Player.isBusy);
-        Assert.Equal(0, Held(206));
+        Assert.Equal(0, Tools.NowPropNum(206));
     }
 
     [Fact]
     public void AWolfHitChasesThePlayerBitesAndKilledGivesItsExpAndGoes()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         GameObject wolf = Tools.GenerateTWO(100, 2101, UiManager._Instance.player.transform.position + new Vector3(1, 0, 1), 0, 0, 0);
         game.Do("wait 0.02");
         Assert.Equal(1, Hud.Opt);
@@ -262,7 +248,7 @@ public class WorldTests
     [Fact]
     public void AtTheFishingSpotACastThenAPullWhenItBitesCatchesTheSpotsFish()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "Pond");
         Assert.Equal(11, Hud.Opt);
         game.Do("click Tool");
@@ -272,7 +258,7 @@ public class WorldTests
         game.Do("wait 3.5");
         Assert.Equal(Tools.StrHin(517), Toast(game));
         game.Do("click Tool");
-        Assert.InRange(Held(207), 1, 2);
+        Assert.InRange(Tools.NowPropNum(207), 1, 2);
         game.Do("event Body FishOver");
         Assert.Equal(0, Hud.fish);
     }
@@ -280,19 +266,19 @@ public class WorldTests
     [Fact]
     public void APullBeforeTheBiteCatchesNothing()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "Pond");
         game.Do("click Tool");
         game.Do("event Body FishThrow");
         game.Do("wait 1");
         game.Do("click Tool");
-        Assert.Equal(0, Held(207));
+        Assert.Equal(0, Tools.NowPropNum(207));
     }
 
     [Fact]
     public void TheVillagersQuestIsTakenHandedInWithItsWoodAndPaysGoldAndExp()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "Villager");
         Assert.Equal(3, Hud.Opt);
         game.Do("click Tool");
@@ -307,7 +293,7 @@ public class WorldTests
         Assert.Equal(Tools.StrHin(617), Toast(game));
         Tools.PlayerGatherTWO(202, 3);
         game.Do("click TaskPanel/Bg/OBtn");
-        Assert.Equal(0, Held(202));
+        Assert.Equal(0, Tools.NowPropNum(202));
         Assert.Equal(110, Archive.Gold);
         Assert.Equal(20, Archive.Exp);
         Assert.Equal(3, UiManager._Instance.playerdata.PlayrTask.Single().State);
@@ -317,7 +303,7 @@ public class WorldTests
     [Fact]
     public void PastTheGuideTheTrackerFollowsTheTakenQuest()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Archive.GuideId = 99;
         Beside(game, "Villager");
         game.Do("click Tool");
@@ -328,7 +314,7 @@ public class WorldTests
     [Fact]
     public void FishingNeedsEnergyAndTheSpotsBait()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         BotanyInteraction pond = Beside(game, "Pond").GetComponent<BotanyInteraction>();
         Archive.PlayerPower = 1;
         game.Do("click Tool");
@@ -344,7 +330,7 @@ public class WorldTests
     [Fact]
     public void SleepingInTheBedHidesThePlayerRefillsEnergyAndWakesAtFull()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Archive.PlayerPower = 90;
         GameObject bed = Beside(game, "Bed");
         game.Do("click Tool");
@@ -368,7 +354,7 @@ public class WorldTests
     [Fact]
     public void TheForestPathTakesThePlayerToTheForestsEntryPoint()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "ForestPath");
         Assert.Equal(6, Hud.Opt);
         game.Do("click Tool");
@@ -382,7 +368,7 @@ public class WorldTests
     [Fact]
     public void AMapChangeTriggerLoadsTheMapItIsNamedAfter()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         GameObject trigger = new GameObject("Map101");
         trigger.tag = "TZ";
         trigger.AddComponent<BoxCollider>();
@@ -395,7 +381,7 @@ public class WorldTests
     [Fact]
     public void TheTeleporterListsTheMatricesAndARebuiltOneTakesThePlayerThereForEnergy()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "Teleporter");
         Assert.Equal(13, Hud.Opt);
         game.Do("click Tool");
@@ -414,7 +400,7 @@ public class WorldTests
     [Fact]
     public void ATeleportNeedsItsEnergy()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "Teleporter");
         Archive.PlayerPower = 4;
         game.Do("click Tool");
@@ -426,7 +412,7 @@ public class WorldTests
     [Fact]
     public void TheMetroRidesToTheForestStationForItsFare()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "MetroStation");
         Assert.Equal(22, Hud.Opt);
         game.Do("click Tool");
@@ -445,7 +431,7 @@ public class WorldTests
     [Fact]
     public void TheMetroRefusesWithoutTheFareOrToAStationNotRebuilt()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "MetroStation");
         Archive.Gold = 5;
         game.Do("click Tool");
@@ -461,7 +447,7 @@ public class WorldTests
     [Fact]
     public void ThePedlarListsHisGoodsAndSellsOneForGold()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "Pedlar");
         Assert.Equal(10, Hud.Opt);
         game.Do("click Tool");
@@ -471,17 +457,17 @@ public class WorldTests
         Assert.Contains("PedlarItem(Clone)#2/Qty: 1", shown);
         game.Do("click PedlarItem(Clone)#1");
         Assert.Equal(85, Archive.Gold);
-        Assert.Equal(2, Held(206));
+        Assert.Equal(2, Tools.NowPropNum(206));
         Archive.Gold = 5;
         game.Do("click PedlarItem(Clone)#1");
         Assert.Equal(Tools.StrHin(536), Toast(game));
-        Assert.Equal(2, Held(206));
+        Assert.Equal(2, Tools.NowPropNum(206));
     }
 
     [Fact]
     public void ACrystalPedlarTakesCrystalsAndRefusesWhenShort()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         DataManager._Instance.pedlar[0].Type = 2;
         Beside(game, "Pedlar");
         game.Do("click Tool");
@@ -491,13 +477,13 @@ public class WorldTests
         Archive.Crystal = 3;
         game.Do("click PedlarItem(Clone)#2");
         Assert.Equal(Tools.StrHin(696), Toast(game));
-        Assert.Equal(1, Held(207));
+        Assert.Equal(1, Tools.NowPropNum(207));
     }
 
     [Fact]
     public void TheTeacherTeachesTheTalentStepForGoldAndEnergyUntilItLevels()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "Teacher");
         Assert.Equal(14, Hud.Opt);
         game.Do("click Tool");
@@ -520,7 +506,7 @@ public class WorldTests
     [Fact]
     public void ALessonNeedsItsGoldAndEnergy()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "Teacher");
         Archive.Gold = 10;
         game.Do("click Tool");
@@ -536,7 +522,7 @@ public class WorldTests
     [Fact]
     public void TheEnchanterRaisesTheChosenSwordForGoldEnergyAndWoodUpToItsMaxView()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Tools.PlayerGatherTWO(202, 2);
         Beside(game, "Enchanter");
         Assert.Equal(15, Hud.Opt);
@@ -547,7 +533,7 @@ public class WorldTests
         Assert.Equal(2, UiManager._Instance.playerdata.AcctonWeapon.Single(w => w.Id == 3).Lv);
         Assert.Equal(80, Archive.Gold);
         Assert.Equal(95, Archive.PlayerPower);
-        Assert.Equal(0, Held(202));
+        Assert.Equal(0, Tools.NowPropNum(202));
         game.Do("click SelectBtn");
         game.Do("click IntensifyItem(Clone)#3");
         IntensifyPanelView view = UiManager._Instance.IntensifyPanelManager.IntensifyPanelview;
@@ -559,7 +545,7 @@ public class WorldTests
     [Fact]
     public void PrayingWithEveryNeedMetRaisesTheLevelCap()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Archive.LV = 10;
         Archive.Mw = 5;
         Archive.Cn = 1;
@@ -573,13 +559,13 @@ public class WorldTests
         game.Do("click PrayBtn");
         Assert.Equal(20, Archive.MaxLV);
         Assert.Equal(50, Archive.Gold);
-        Assert.Equal(0, Held(202));
+        Assert.Equal(0, Tools.NowPropNum(202));
     }
 
     [Fact]
     public void APrayerIsRefusedForLevelRenownTalentGoldAndOfferingsInTurn()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         Beside(game, "Shrine");
         game.Do("click Tool");
         Assert.Contains("PrayPanel/Bg/Tips: " + Tools.StrHin(681) + "(1/10)", game.Do("show"));
@@ -604,7 +590,7 @@ public class WorldTests
     [Fact]
     public void AFriendsRepliesAddFriendshipUntilItLevelsAndTheFriendAnswersInABubble()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         GameObject farmer = Beside(game, "Farmer");
         Assert.Equal(17, Hud.Opt);
         game.Do("click Tool");
@@ -621,13 +607,13 @@ public class WorldTests
         game.Do("click FavoranilityItem(Clone)#2");
         Assert.Equal(2, farmerData.Lv);
         Assert.Equal(0, farmerData.Exp);
-        Assert.Equal(1, Held(207));
+        Assert.Equal(1, Tools.NowPropNum(207));
     }
 
     [Fact]
     public void AFriendAtMaxLevelOnlySaysSoInABubble()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         UiManager._Instance.playerdata.Frienddata.Single(f => f.Id == 2).Lv = 4;
         GameObject farmer = Beside(game, "Farmer");
         game.Do("click Tool");
@@ -647,7 +633,7 @@ public class WorldTests
     [Fact]
     public void AnInnGuestWalksInOrdersAndServedPaysGoldAndExpThenLeaves()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         ShopNpcMove guest = SeatedGuest(game).GetComponent<ShopNpcMove>();
         Assert.True(guest.isGoods);
         Assert.True(Vector3.Distance(new Vector3(56, 2, 28), guest.transform.position) < 0.1f);
@@ -661,7 +647,7 @@ public class WorldTests
         Assert.Equal(130, Archive.Gold);
         Assert.Equal(99, Archive.PlayerPower);
         Assert.Equal(2, Archive.Exp);
-        Assert.Equal(0, Held(204));
+        Assert.Equal(0, Tools.NowPropNum(204));
         Assert.Equal(0, UiManager._Instance.playerdata.shopinn.Single().State);
         game.Do("wait 5");
         Assert.Null(Spawned("Guest"));
@@ -670,7 +656,7 @@ public class WorldTests
     [Fact]
     public void ServingWithoutTheDishIsRefusedAndDecliningSendsTheGuestAwayForRenown()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         SeatedGuest(game);
         Archive.Mw = 3;
         Beside(game, "Guest");
@@ -703,7 +689,7 @@ public class WorldTests
     [Fact]
     public void TheHenFedItsSeedsAndEnergyLaysAnEggInItsNestAfterItsTime()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         GameObject hen = Pen<RaiseCh, DWji>(game, 4441);
         Tools.PlayerGatherTWO(205, 2);
         UiManager._Instance.player.transform.position = hen.transform.position + new Vector3(1, 0, 1);
@@ -713,20 +699,20 @@ public class WorldTests
         game.Do("click Tool");
         Assert.Contains("RaisePanel/Bg/Name: " + Tools.StrHin(68001), game.Do("show"));
         game.Do("click RaiesBtn");
-        Assert.Equal(0, Held(205));
+        Assert.Equal(0, Tools.NowPropNum(205));
         Assert.Equal(95, Archive.PlayerPower);
         game.Do("wait 1");
         Architecture pen = UiManager._Instance.playerdata.PlayerArchitecture.Single(a => a.ID == 4441);
         Assert.Equal(1, pen.isManufacture);
         game.Do("wait 30");
         Assert.Equal(2, pen.isManufacture);
-        Assert.NotNull(hen.transform.parent.parent.Find("FZ/JD").GetComponent<BotanyInteraction>());
+        Assert.Equal(3054, hen.transform.parent.parent.Find("FZ/JD").GetComponent<BotanyInteraction>().Id);
     }
 
     [Fact]
     public void TheCowFedGivesItsMilkAfterItsTime()
     {
-        GamePlayer game = InWorld();
+        GamePlayer game = CharacterTests.InWorld();
         GameObject cow = Pen<RaiseNu, DWnu>(game, 4442);
         Tools.PlayerGatherTWO(205, 2);
         UiManager._Instance.player.transform.position = cow.transform.position + new Vector3(1, 0, 1);
@@ -736,5 +722,204 @@ public class WorldTests
         game.Do("wait 31");
         Assert.Equal(2, UiManager._Instance.playerdata.PlayerArchitecture.Single(a => a.ID == 4442).isManufacture);
         Assert.Equal(3059, cow.transform.parent.parent.Find("Nc/Milk").GetComponent<BotanyInteraction>().Id);
+    }
+
+    [Fact]
+    public void TheCapsuleMachineRerollsAPoolForGoldAndADrawForThreeCrystalsGivesOneOfThePools()
+    {
+        GamePlayer game = CharacterTests.InWorld();
+        Beside(game, "CapsuleMachine");
+        Assert.Equal(20, Hud.Opt);
+        game.Do("click Tool");
+        NiuPanelCtrl machine = UiManager._Instance.NiuPanelManager.NiuPanelctrl;
+        int pool = machine.GpC;
+        game.Do("click GaC");
+        Assert.Equal(97, Archive.Gold);
+        Assert.NotEqual(pool, machine.GpC);
+        Assert.Contains("NiuPanel/Bg/ImageC/Text: " + Tools.StrHin(50205), game.Do("show"));
+        game.Do("click NiuDan");
+        Assert.Equal(97, Archive.Crystal);
+        Assert.Equal(1, Tools.NowPropNum(207) + Tools.NowPropNum(206) + Tools.NowPropNum(205) + Tools.NowPropNum(202));
+    }
+
+    [Fact]
+    public void TheThreeHundredAndFirstDrawIsTheJackpotTheMissingPet()
+    {
+        GamePlayer game = CharacterTests.InWorld();
+        Archive.DjMaxNum = 300;
+        Beside(game, "CapsuleMachine");
+        game.Do("click Tool");
+        game.Do("click NiuDan");
+        Assert.Equal(Tools.StrHin(742), Toast(game));
+        Assert.Equal(2, UiManager._Instance.playerdata.AcctonPet.Single(p => p.Id == 1).State);
+        Assert.Equal(0, Archive.DjMaxNum);
+        Archive.Crystal = 2;
+        game.Do("click NiuDan");
+        Assert.Equal(Tools.StrHin(696), Toast(game));
+    }
+
+    // Hires the Wanderer and enters Main again, where MapFamily brings the hired Miller home.
+    static GameObject Hired(GamePlayer game)
+    {
+        Beside(game, "Wanderer");
+        game.Do("click Tool");
+        game.Do("click RecBtn");
+        Tools.MapInto(100);
+        game.Do("wait 0.1");
+        return Spawned("Miller");
+    }
+
+    [Fact]
+    public void AHiredMillerGetsAJobWalksToItAndBackAndHisOutputIsCollected()
+    {
+        GamePlayer game = CharacterTests.InWorld();
+        Beside(game, "Wanderer");
+        Assert.Equal(23, Hud.Opt);
+        game.Do("click Tool");
+        Assert.Contains("RecPanel/Bg/Image/PGold: " + Tools.StrHin(750) + "50", game.Do("show"));
+        game.Do("click RecBtn");
+        Assert.Equal(70, Archive.Gold);
+        MyFamily miller = UiManager._Instance.playerdata.myfamily.Single();
+        Assert.Equal(1, miller.state);
+        Tools.MapInto(100);
+        game.Do("wait 0.1");
+        GameObject member = Beside(game, "Miller", 1, -1);
+        Assert.Equal(24, Hud.Opt);
+        game.Do("click Tool");
+        game.Do("click EntBtn");
+        Assert.Equal(Tools.StrHin(753), Toast(game));
+        game.Do("click EntItem(Clone)");
+        game.Do("click EntBtn");
+        Assert.Equal(20, Archive.Gold);
+        Assert.Equal(2, miller.state);
+        game.Do("wait 2");
+        Assert.Equal(new Vector3(100, -100, 100), member.transform.position);
+        game.Do("wait 10");
+        Assert.True(Vector3.Distance(new Vector3(31, 2, 21), member.transform.position) < 2);
+        Assert.Contains(member.transform.Cast<Transform>(), c => c.name == "Buff");
+        game.Do("wait 23");
+        Assert.Equal(new Vector3(62, 2, 18), member.transform.position);
+        Beside(game, "Miller", 1, -1);
+        game.Do("click Tool");
+        game.Do("click ProBtn");
+        Assert.InRange(Tools.NowPropNum(202), 2, 3);
+        Assert.Equal(3, miller.state);
+        Assert.Contains(member.transform.Cast<Transform>(), c => c.name == "SD");
+    }
+
+    [Fact]
+    public void HiringNeedsTheBedRebuiltAndTheGoldAndCollectingNeedsBagRoom()
+    {
+        GamePlayer game = CharacterTests.InWorld();
+        UiManager._Instance.playerdata.completed.Single(c => c.Id == 7).Npcid = 0;
+        Beside(game, "Wanderer");
+        game.Do("click Tool");
+        game.Do("click RecBtn");
+        Assert.Equal(Tools.StrHin(748), Toast(game));
+        UiManager._Instance.playerdata.completed.Single(c => c.Id == 7).Npcid = 5601;
+        Archive.Gold = 20;
+        game.Do("click Tool");
+        game.Do("click RecBtn");
+        Assert.Equal(Tools.StrHin(516), Toast(game));
+        Assert.Equal(0, UiManager._Instance.playerdata.myfamily.Single().state);
+        MyFamily miller = UiManager._Instance.playerdata.myfamily.Single();
+        miller.state = 2;
+        miller.Prop = 202;
+        miller.PropN = 3;
+        Archive.GridNumber = 0;
+        Tools.MapInto(100);
+        game.Do("wait 0.1");
+        Spawned("Miller").transform.position = new Vector3(62, 2, 18);
+        Beside(game, "Miller", 1, -1);
+        game.Do("click Tool");
+        game.Do("click ProBtn");
+        Assert.Equal(Tools.StrHin(719), Toast(game));
+        Assert.Equal(2, miller.state);
+    }
+
+    // The family bed and hammock prefabs hold FamBnR, a trigger collider and an exit point Pd/TL off the seat; the test puts them on.
+    static void Seats(GamePlayer game)
+    {
+        foreach (string name in new[] { "FamilyBed", "Hammock" })
+        {
+            GameObject seat = Spawned(name);
+            seat.GetComponent<BoxCollider>().isTrigger = true;
+            seat.transform.Find("Pd/TL").localPosition = new Vector3(0, 0, 3);
+            seat.AddComponent<FamBnR>();
+        }
+    }
+
+    [Fact]
+    public void AfterWorkTheMillerSleepsInHisBedAndComesHome()
+    {
+        GamePlayer game = CharacterTests.InWorld();
+        MyFamily miller = UiManager._Instance.playerdata.myfamily.Single();
+        miller.state = 3;
+        miller.buff = 1;
+        Tools.MapInto(100);
+        game.Do("wait 0.1");
+        Seats(game);
+        GameObject member = Spawned("Miller");
+        Assert.Equal(Tools.StrHin(760), member.transform.Find("SD/DBack/Dialogue").GetComponent<UnityEngine.UI.Text>().text);
+        game.Do("wait 5");
+        Assert.Equal("Pd", member.transform.parent.name);
+        Assert.True(Spawned("FamilyBed").transform.Find("PBuff").gameObject.activeSelf);
+        game.Do("wait 10");
+        Assert.Equal(1, miller.state);
+        Assert.Null(member.transform.parent);
+        game.Do("wait 5");
+        Assert.Equal(new Vector3(62, 2, 18), member.transform.position);
+    }
+
+    [Fact]
+    public void OnALeisureDayTheMillerRestsInTheHammock()
+    {
+        GamePlayer game = CharacterTests.InWorld();
+        MyFamily miller = UiManager._Instance.playerdata.myfamily.Single();
+        miller.state = 3;
+        miller.buff = 2;
+        Tools.MapInto(100);
+        game.Do("wait 0.1");
+        Seats(game);
+        GameObject member = Spawned("Miller");
+        Assert.Equal(Tools.StrHin(69101), member.transform.Find("SD/DBack/Dialogue").GetComponent<UnityEngine.UI.Text>().text);
+        game.Do("wait 5");
+        Assert.Equal("Pd", member.transform.parent.name);
+        Assert.True(member.GetComponent<Animator>().GetBool("Yule"));
+        game.Do("wait 10");
+        Assert.Equal(1, miller.state);
+    }
+
+    [Fact]
+    public void ACrouchingPlayerIsNoticedOnlyInsideTheBoarsFrontCone()
+    {
+        GamePlayer game = CharacterTests.InWorld();
+        GameObject boar = Spawned("Boar");
+        boar.transform.Find("Jsy").GetComponent<BoxCollider>().isTrigger = true;
+        game.Do("click SkillBtn");
+        Assert.Equal(Switch.Crouch, Player.switcher);
+        UiManager._Instance.player.transform.position = new Vector3(27.1f, 2, 26.7f);
+        game.Do("wait 0.1");
+        Assert.False(boar.GetComponent<PreyMoveAi>().isAtt);
+        UiManager._Instance.player.transform.position = new Vector3(26, 2, 27.5f);
+        game.Do("wait 0.02");
+        Assert.True(boar.GetComponent<PreyMoveAi>().isAtt);
+        Assert.Equal(Switch.NormalIdle, Player.switcher);
+    }
+
+    [Fact]
+    public void TheLastChopCanStartleACreatureOutOfTheTree()
+    {
+        GamePlayer game = CharacterTests.InWorld();
+        DataManager._Instance.dropnpc.Add(new DropNpc { Id = 1, Ratio = 10000, Type = 1, NpcId = 2001 });
+        DataManager._Instance.toil.Single(t => t.Id == 1).DropNpc = 1;
+        GameObject tree = Beside(game, "Tree");
+        tree.GetComponent<BotanyInteraction>().TimesNumber = 1;
+        game.Do("click Tool");
+        game.Do("event Body Work");
+        GameObject rabbit = EngineLoop.Roots.Single(o => o.GetComponents<DropEnemy>().Length > 0);
+        Assert.Equal(2001, rabbit.GetComponent<PreyMoveAi>().Id);
+        game.Do("wait 1");
+        Assert.True(rabbit.GetComponent<BoxCollider>().enabled);
     }
 }
