@@ -33,18 +33,6 @@ public class PlayerAction : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Release frame of the bow clip: the target within Range takes Attack.
-    /// </summary>
-    private void Shoot()
-    {
-        GameObject go = UiManager._Instance.player.GetComponent<PlayerMoveAi>().go;
-        if (go != null && Vector3.Distance(UiManager._Instance.player.transform.position, go.transform.position) <= Range)
-        {
-            Damage(go);
-        }
-    }
-
     private void Damage(GameObject go)
     {
         if (go.tag == "Prey" && go.GetComponent<PreyMoveAi>().Hp > 0)

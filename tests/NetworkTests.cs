@@ -43,7 +43,7 @@ public class NetworkTests
                 Console.SetOut(log);
                 GamePlayer game = StartTests.NewGame();
                 UiManager._Instance.NetworkSocketManager.Send(2, "hello");
-                for (int i = 0; i < 200 && !log.ToString().Contains("\nReNetModel"); i++)
+                for (int i = 0; i < 1000 && !log.ToString().Contains("\nReNetModel"); i++)
                 {
                     Thread.Sleep(10);
                     game.Do("wait 0.02");

@@ -15,13 +15,11 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { m_Floats[name] = value; }
         public float GetFloat(string name) { return m_Floats.TryGetValue(name, out float v) ? v : 0f; }
         public void SetInteger(string name, int value) { m_Ints[name] = value; }
-        public int GetInteger(string name) { return m_Ints.TryGetValue(name, out int v) ? v : 0; }
         public void SetBool(string name, bool value) { m_Bools[name] = value; }
         public bool GetBool(string name) { return m_Bools.TryGetValue(name, out bool v) && v; }
 
         // A trigger is a bool that stays set (no state machine consumes it); GetBool reads it, as in Unity.
         public void SetTrigger(string name) { m_Bools[name] = true; }
-        public void ResetTrigger(string name) { m_Bools[name] = false; }
 
         public void Play(string stateName) { }
     }

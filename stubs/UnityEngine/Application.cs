@@ -19,8 +19,6 @@ namespace UnityEngine
             set { s_PersistentDataPath = value; }
         }
 
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
-        public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
         public static bool isPlaying { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
 

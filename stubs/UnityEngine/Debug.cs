@@ -24,7 +24,6 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { Write("Warning: " + Text(message)); }
         public static void LogError(object message) { Write("Error: " + Text(message)); }
         public static void LogError(object message, Object context) { Write("Error: " + Text(message)); }
-        public static void LogErrorFormat(string format, params object[] args) { Write("Error: " + string.Format(format, args)); }
 
         public static void LogException(Exception exception) { LogException(exception, null); }
 

@@ -51,12 +51,8 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; private set; }
 
         public static bool GetMouseButton(int button) { return s_Mouse[button]; }
-        public static bool GetMouseButtonDown(int button) { return s_Mouse[button] && !s_MousePrev[button]; }
-        public static bool GetMouseButtonUp(int button) { return !s_Mouse[button] && s_MousePrev[button]; }
 
         public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return s_Keys.Contains(key) && !s_KeysPrev.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return !s_Keys.Contains(key) && s_KeysPrev.Contains(key); }
 
         public static float GetAxis(string axisName)
         {
@@ -78,14 +74,8 @@ namespace UnityEngine
             s_Mouse[button] = down;
         }
 
-        public static void SetKey(KeyCode key, bool down)
-        {
-            if (down) s_Keys.Add(key); else s_Keys.Remove(key);
-        }
 
-        public static void SetAxis(string axisName, float value) { s_Axes[axisName] = value; }
 
-        public static void SetTouches(params Touch[] touches) { s_Touches = touches ?? new Touch[0]; }
 
         // End of a frame: this frame's state becomes the one the next "Down"/"Up" compare with.
         internal static void EndFrame()

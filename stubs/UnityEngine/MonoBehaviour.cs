@@ -53,7 +53,6 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine) { Scheduler.Stop(this, c => c.m_Root == routine); }
         public void StopCoroutine(Coroutine routine) { Scheduler.Stop(this, c => c == routine); }
         public void StopCoroutine(string methodName) { Scheduler.Stop(this, c => c.m_MethodName == methodName); }
-        public void StopAllCoroutines() { Scheduler.Stop(this, c => true); }
     }
 
     public class UnityException : Exception

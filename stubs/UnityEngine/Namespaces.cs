@@ -3,10 +3,6 @@ namespace UnityEngine.Assertions
 {
     public static class Assert
     {
-        public static void IsTrue(bool condition)
-        {
-            if (!condition) Debug.LogError("Assertion failed. Value was False");
-        }
     }
 }
 

@@ -39,7 +39,6 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { Forget(key); Data.Ints[key] = value; Save(); }
         public static void SetFloat(string key, float value) { Forget(key); Data.Floats[key] = value; Save(); }
-        public static void SetString(string key, string value) { Forget(key); Data.Strings[key] = value; Save(); }
 
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return Data.Ints.TryGetValue(key, out int v) ? v : defaultValue; }
@@ -48,14 +47,7 @@ namespace UnityEngine
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Data.Strings.TryGetValue(key, out string v) ? v : defaultValue; }
 
-        public static bool HasKey(string key) { return Data.Ints.ContainsKey(key) || Data.Floats.ContainsKey(key) || Data.Strings.ContainsKey(key); }
-        public static void DeleteKey(string key) { Forget(key); Save(); }
 
-        public static void DeleteAll()
-        {
-            s_Store = new Store();
-            Save();
-        }
 
         public static void Save()
         {

@@ -98,7 +98,6 @@ namespace UnityEngine
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
         public float aspect { get { return Screen.width / (float)Screen.height; } }
 
         // The first enabled camera tagged MainCamera; when the scene has none, a placeholder "Main Camera" (made again after a scene load).

@@ -14,9 +14,7 @@ namespace UnityEngine
 
         public static float time { get { return (float)(s_InFixedStep ? s_FixedTime : s_Time); } }
         public static float deltaTime { get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; } }
-        public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
         public static float realtimeSinceStartup { get { return (float)s_Unscaled; } }
-        public static float fixedTime { get { return (float)s_FixedTime; } }
         public static int frameCount { get; private set; }
 
         public static float fixedDeltaTime
