@@ -186,50 +186,235 @@ public class UiManager : MonoBehaviour
         manager.transform.SetAsLastSibling();
     }
 
-    public void InitAccoutDesPanel() { OpenPanel(ref AccoutDesPanelManager, m => m.Init()); AccoutDesPanel = AccoutDesPanelManager.gameObject; }
-    public void InitArchivePanel() { OpenPanel(ref ArchivePanelManager, m => m.Init()); }
-    public void InitBoxPanel() { OpenPanel(ref BoxPanelManager, m => m.Init()); }
-    public void InitBuildPanel() { OpenPanel(ref BuildPanelManager, m => m.Init()); }
-    public void InitDiaryPanel() { OpenPanel(ref DiaryPanelManager, m => m.Init()); }
-    public void InitDiePanel() { OpenPanel(ref DiePanelManager, m => m.Init()); }
-    public void InitEntPanel() { OpenPanel(ref EntPanelManager, m => m.Init()); }
-    public void InitEquipPanel() { OpenPanel(ref EquipPanelManager, m => m.Init()); }
-    public void InitFarmPanel() { OpenPanel(ref FarmPanelManager, m => m.Init()); }
-    public void InitFavorabilityPanel() { OpenPanel(ref FavorabilityPanelManager, m => m.Init()); }
-    public void InitFindPanel() { OpenPanel(ref FindPanelManager, m => m.Init()); }
-    public void InitGatherPanel() { OpenPanel(ref GatherPanelManager, m => m.Init()); }
-    public void InitHeadPanel() { OpenPanel(ref HeadPanelManager, m => m.Init()); }
-    public void InitHintPanel() { OpenPanel(ref HintPanelManager, m => m.Init()); }
-    public void InitIntensifyPanel() { OpenPanel(ref IntensifyPanelManager, m => m.Init()); }
-    public void InitInventoryPanel() { OpenPanel(ref InventoryPanelManager, m => m.Init()); }
-    public void InitJiePanel() { OpenPanel(ref JiePanelManager, m => m.Init()); }
-    public void InitMailBoxPanel() { OpenPanel(ref MailBoxPanelManager, m => m.Init()); }
-    public void InitMailPanel() { OpenPanel(ref MailPanelManager, m => m.Init()); }
-    public void InitMainPanel() { OpenPanel(ref MainPanelManager, m => m.Init()); }
-    public void InitMakePanel() { OpenPanel(ref MakePanelManager, m => m.Init()); }
-    public void InitMatrixPanel() { OpenPanel(ref MatrixPanelManager, m => m.Init()); }
-    public void InitMetroPanel() { OpenPanel(ref MetroPanelManager, m => m.Init()); }
-    public void InitNewPasswrodPanel() { OpenPanel(ref NewPasswrodPanelManager, m => m.Init()); }
-    public void InitNewRegPanel() { OpenPanel(ref NewRegPanelManager, m => m.Init()); }
-    public void InitNiuPanel() { OpenPanel(ref NiuPanelManager, m => m.Init()); }
-    public void InitNpcRequirePanel() { OpenPanel(ref NpcRequirePanelManager, m => m.Init()); }
-    public void InitPackPanel() { OpenPanel(ref PackPanelManager, m => m.Init()); }
-    public void InitPedlarPanel() { OpenPanel(ref PedlarPanelManager, m => m.Init()); }
-    public void InitPrayPanel() { OpenPanel(ref PrayPanelManager, m => m.Init()); }
-    public void InitPropShowPanel() { OpenPanel(ref PropShowPanelManager, m => m.Init()); }
-    public void InitRaisePanel() { OpenPanel(ref RaisePanelManager, m => m.Init()); }
-    public void InitReBuildPanel() { OpenPanel(ref ReBuildPanelManager, m => m.Init()); }
-    public void InitReadPanel() { OpenPanel(ref ReadPanelManager, m => m.Init()); ReadPanel = ReadPanelManager.gameObject; }
-    public void InitRecPanel() { OpenPanel(ref RecPanelManager, m => m.Init()); }
-    public void InitRegisterPanel() { OpenPanel(ref RegisterPanelManager, m => m.Init()); }
-    public void InitRenamePanel() { OpenPanel(ref RenamePanelManager, m => m.Init()); }
-    public void InitSciencePanel() { OpenPanel(ref SciencePanelManager, m => m.Init()); }
-    public void InitSelectPanel() { OpenPanel(ref SelectPanelManager, m => m.Init()); }
-    public void InitSetPanel() { OpenPanel(ref SetPanelManager, m => m.Init()); }
-    public void InitSleepPanel() { OpenPanel(ref SleepPanelManager, m => m.Init()); }
-    public void InitStudyPanel() { OpenPanel(ref StudyPanelManager, m => m.Init()); }
-    public void InitTalentPanel() { OpenPanel(ref TalentPanelManager, m => m.Init()); }
-    public void InitTaskPanel() { OpenPanel(ref TaskPanelManager, m => m.Init()); }
-    public void InitUpdatePanel() { OpenPanel(ref UpdatePanelManager, m => m.Init()); }
-    public void InitWMapPanel() { OpenPanel(ref WMapPanelManager, m => m.Init()); }
+    public void InitAccoutDesPanel()
+    {
+        OpenPanel(ref AccoutDesPanelManager, m => m.Init());
+        AccoutDesPanel = AccoutDesPanelManager.gameObject;
+    }
+
+    public void InitArchivePanel()
+    {
+        OpenPanel(ref ArchivePanelManager, m => m.Init());
+    }
+
+    public void InitBoxPanel()
+    {
+        OpenPanel(ref BoxPanelManager, m => m.Init());
+    }
+
+    public void InitBuildPanel()
+    {
+        OpenPanel(ref BuildPanelManager, m => m.Init());
+    }
+
+    public void InitDiaryPanel()
+    {
+        OpenPanel(ref DiaryPanelManager, m => m.Init());
+    }
+
+    public void InitDiePanel()
+    {
+        OpenPanel(ref DiePanelManager, m => m.Init());
+    }
+
+    public void InitEntPanel()
+    {
+        OpenPanel(ref EntPanelManager, m => m.Init());
+    }
+
+    public void InitEquipPanel()
+    {
+        OpenPanel(ref EquipPanelManager, m => m.Init());
+    }
+
+    public void InitFarmPanel()
+    {
+        OpenPanel(ref FarmPanelManager, m => m.Init());
+    }
+
+    public void InitFavorabilityPanel()
+    {
+        OpenPanel(ref FavorabilityPanelManager, m => m.Init());
+    }
+
+    public void InitFindPanel()
+    {
+        OpenPanel(ref FindPanelManager, m => m.Init());
+    }
+
+    public void InitGatherPanel()
+    {
+        OpenPanel(ref GatherPanelManager, m => m.Init());
+    }
+
+    public void InitHeadPanel()
+    {
+        OpenPanel(ref HeadPanelManager, m => m.Init());
+    }
+
+    public void InitHintPanel()
+    {
+        OpenPanel(ref HintPanelManager, m => m.Init());
+    }
+
+    public void InitIntensifyPanel()
+    {
+        OpenPanel(ref IntensifyPanelManager, m => m.Init());
+    }
+
+    public void InitInventoryPanel()
+    {
+        OpenPanel(ref InventoryPanelManager, m => m.Init());
+    }
+
+    public void InitJiePanel()
+    {
+        OpenPanel(ref JiePanelManager, m => m.Init());
+    }
+
+    public void InitMailBoxPanel()
+    {
+        OpenPanel(ref MailBoxPanelManager, m => m.Init());
+    }
+
+    public void InitMailPanel()
+    {
+        OpenPanel(ref MailPanelManager, m => m.Init());
+    }
+
+    public void InitMainPanel()
+    {
+        OpenPanel(ref MainPanelManager, m => m.Init());
+    }
+
+    public void InitMakePanel()
+    {
+        OpenPanel(ref MakePanelManager, m => m.Init());
+    }
+
+    public void InitMatrixPanel()
+    {
+        OpenPanel(ref MatrixPanelManager, m => m.Init());
+    }
+
+    public void InitMetroPanel()
+    {
+        OpenPanel(ref MetroPanelManager, m => m.Init());
+    }
+
+    public void InitNewPasswrodPanel()
+    {
+        OpenPanel(ref NewPasswrodPanelManager, m => m.Init());
+    }
+
+    public void InitNewRegPanel()
+    {
+        OpenPanel(ref NewRegPanelManager, m => m.Init());
+    }
+
+    public void InitNiuPanel()
+    {
+        OpenPanel(ref NiuPanelManager, m => m.Init());
+    }
+
+    public void InitNpcRequirePanel()
+    {
+        OpenPanel(ref NpcRequirePanelManager, m => m.Init());
+    }
+
+    public void InitPackPanel()
+    {
+        OpenPanel(ref PackPanelManager, m => m.Init());
+    }
+
+    public void InitPedlarPanel()
+    {
+        OpenPanel(ref PedlarPanelManager, m => m.Init());
+    }
+
+    public void InitPrayPanel()
+    {
+        OpenPanel(ref PrayPanelManager, m => m.Init());
+    }
+
+    public void InitPropShowPanel()
+    {
+        OpenPanel(ref PropShowPanelManager, m => m.Init());
+    }
+
+    public void InitRaisePanel()
+    {
+        OpenPanel(ref RaisePanelManager, m => m.Init());
+    }
+
+    public void InitReBuildPanel()
+    {
+        OpenPanel(ref ReBuildPanelManager, m => m.Init());
+    }
+
+    public void InitReadPanel()
+    {
+        OpenPanel(ref ReadPanelManager, m => m.Init());
+        ReadPanel = ReadPanelManager.gameObject;
+    }
+
+    public void InitRecPanel()
+    {
+        OpenPanel(ref RecPanelManager, m => m.Init());
+    }
+
+    public void InitRegisterPanel()
+    {
+        OpenPanel(ref RegisterPanelManager, m => m.Init());
+    }
+
+    public void InitRenamePanel()
+    {
+        OpenPanel(ref RenamePanelManager, m => m.Init());
+    }
+
+    public void InitSciencePanel()
+    {
+        OpenPanel(ref SciencePanelManager, m => m.Init());
+    }
+
+    public void InitSelectPanel()
+    {
+        OpenPanel(ref SelectPanelManager, m => m.Init());
+    }
+
+    public void InitSetPanel()
+    {
+        OpenPanel(ref SetPanelManager, m => m.Init());
+    }
+
+    public void InitSleepPanel()
+    {
+        OpenPanel(ref SleepPanelManager, m => m.Init());
+    }
+
+    public void InitStudyPanel()
+    {
+        OpenPanel(ref StudyPanelManager, m => m.Init());
+    }
+
+    public void InitTalentPanel()
+    {
+        OpenPanel(ref TalentPanelManager, m => m.Init());
+    }
+
+    public void InitTaskPanel()
+    {
+        OpenPanel(ref TaskPanelManager, m => m.Init());
+    }
+
+    public void InitUpdatePanel()
+    {
+        OpenPanel(ref UpdatePanelManager, m => m.Init());
+    }
+
+    public void InitWMapPanel()
+    {
+        OpenPanel(ref WMapPanelManager, m => m.Init());
+    }
 }
