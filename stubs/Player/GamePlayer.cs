@@ -37,21 +37,24 @@ public class GamePlayer
     {
         string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return "";
-        if (w[0] == "wait" || w[0] == "show" || w[0] == "look" || w[0] == "hold") return Command(w[0], w.Skip(1).ToArray());
+        if (w[0] == "wait" || w[0] == "show" || w[0] == "look" || w[0] == "hold") return Try(w);
         // Other input is handled inside one frame, before Update, as Unity's EventSystem does.
         string said = "";
-        EngineLoop.Frame(Step, () =>
-        {
-            try
-            {
-                said = Command(w[0], w.Skip(1).ToArray());
-            }
-            catch (ArgumentException e)
-            {
-                said = e.Message;
-            }
-        });
+        EngineLoop.Frame(Step, () => said = Try(w));
         return said;
+    }
+
+    // A command that can't be carried out (no such object or control, missing or bad values) says why.
+    string Try(string[] w)
+    {
+        try
+        {
+            return Command(w[0], w.Skip(1).ToArray());
+        }
+        catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException)
+        {
+            return e is ArgumentException ? e.Message : "cannot " + string.Join(" ", w) + ": " + e.Message;
+        }
     }
 
     string Command(string verb, string[] a)
