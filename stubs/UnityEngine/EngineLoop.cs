@@ -67,7 +67,6 @@ namespace UnityEngine
             ProcessDestroys();
             ProcessSceneLoad();
             s_Behaviours.RemoveAll(b => b.m_Destroyed);
-            Input.EndFrame();
         }
 
         public static void Run(float seconds, float step = 0.02f)
