@@ -47,6 +47,10 @@ public class AccoutDesPanelCtrl : MonoBehaviour
         AccoutDesPanelmanager.AccoutDesPanelview.Fexp.text = "";
         AccoutDesPanelmanager.AccoutDesPanelview.Fxin.text = "";
         AccoutDesPanelmanager.AccoutDesPanelview.Fguan.text = "";
+        for (int i = 0; i < AccoutDesPanelmanager.AccoutDesPanelview.Content.transform.childCount; i++)
+        {
+            Destroy(AccoutDesPanelmanager.AccoutDesPanelview.Content.transform.GetChild(i).gameObject);
+        }
     }
     public void Refresh() //角色数据
     {

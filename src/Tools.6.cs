@@ -575,6 +575,7 @@ public partial class Tools : MonoBehaviour
             if (UnityEngine.Random.Range(-5, 5) > 0)
             {
                 UiManager._Instance.playerdata.AcctonProp.Remove(UiManager._Instance.playerdata.AcctonProp[i]);
+                i--;
             }
         }
     }

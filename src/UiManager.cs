@@ -7,6 +7,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityStandardAssets.ImageEffects;
 
 public class UiManager : MonoBehaviour
 {
@@ -142,6 +143,19 @@ public class UiManager : MonoBehaviour
         // 场景相机的位置 (同 CameraFollow.Init 的地图相机)
         Camera.main.transform.position = new Vector3(player.transform.position.x + 14.851f, 30, player.transform.position.z + 14.851f);
         Camera.main.transform.rotation = Quaternion.Euler(55, 225, 0);
+        // 存档的昼夜与画质 (同 SetPanelCtrl.Day 与 SetEff)
+        bool dayNight = archive.DorN == 1;
+        GameObject li = player.transform.Find("Li").gameObject;
+        li.SetActive(dayNight);
+        li.GetComponent<LiMove>().enabled = dayNight;
+        li.GetComponent<LiMove>().isOperation = dayNight;
+        Directionallight.GetComponent<sunMove>().enabled = dayNight;
+        Directionallight.GetComponent<sunMove>().isOperation = dayNight;
+        bool high = archive.Eff == 1;
+        Camera.main.GetComponent<ColorCorrectionCurves>().enabled = high;
+        Camera.main.GetComponent<Bloom>().enabled = high;
+        Camera.main.GetComponent<ScreenSpaceAmbientObscurance>().enabled = high;
+        Camera.main.GetComponent<GlobalFog>().enabled = high;
         Tools.GenerateMap(playerdata.MapId);
         Tools.GenerateEnemy(playerdata.MapId);
         Tools.Restore(playerdata.MapId);
@@ -155,6 +169,8 @@ public class UiManager : MonoBehaviour
             }
             Tools.MapFamily();
             Tools.HomeShop();
+            ShopDeal.Generate();
+            ShopDeal.Init(0);
         }
         // 主界面随场景新建: 摇杆接上新的玩家, 显示地图名
         if (MainPanelManager != null)

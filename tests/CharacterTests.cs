@@ -107,6 +107,7 @@ public class CharacterTests
         string shown = game.Do("show");
         Assert.Contains("AccoutDesPanel/Bg/NameText [button]: Ann", shown);
         Assert.Contains("MainPanel/Bg/Name/Name: Ann", shown);
+        Assert.DoesNotContain("FriendItem(Clone)#3", shown);
         Assert.False(UiManager._Instance.RenamePanelManager.gameObject.activeSelf);
     }
 
@@ -165,6 +166,24 @@ public class CharacterTests
         Assert.False(Camera.main.GetComponent<Bloom>().enabled);
         Assert.Equal(0, Arch().Eff);
         Assert.Contains("SetPanel/Bg/EffBtn/Text: " + Tools.StrHin(669), game.Do("show"));
+    }
+
+    [Fact]
+    public void SavedDayNightAndEffectsAreInForceOnEnteringAgain()
+    {
+        GamePlayer game = InWorld();
+        Assert.False(Camera.main.GetComponent<Bloom>().enabled);
+        game.Do("click SetBtn");
+        game.Do("click SetPanel/Bg/Day");
+        game.Do("click EffBtn");
+        game.Do("click Quit");
+        game = GamePlayer.Start(Application.persistentDataPath);
+        game.Do("click EnterBtn");
+        game.Do("click ArchiveItem(Clone)#1");
+        game.Do("click StarGameBtn");
+        Assert.True(UiManager._Instance.player.transform.Find("Li").gameObject.activeSelf);
+        Assert.True(DataManager._Instance.sun.GetComponent<sunMove>().isOperation);
+        Assert.True(Camera.main.GetComponent<Bloom>().enabled);
     }
 
     [Fact]

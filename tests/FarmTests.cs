@@ -47,6 +47,8 @@ public class FarmTests
         Assert.Equal(2, Tools.PropNum(201));
         game.Do("wait 0.02");
         Assert.True(crop == null);
+        Assert.Equal(0, Slot.PlayerArchitecture.Single().isManufacture);
+        Assert.Equal(8, UiManager._Instance.MainPanelManager.MainPanelctrl.Opt);
     }
 
     [Fact]

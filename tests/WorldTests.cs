@@ -621,11 +621,9 @@ public class WorldTests
         Assert.Equal(Tools.StrHin(700), farmer.transform.Find("SD/DBack/Dialogue").GetComponent<UnityEngine.UI.Text>().text);
     }
 
-    // The inn's guest spawner is not in the code (nothing calls ShopDeal): the test calls it as that spawner would.
+    // Entering the home map sends a guest to the inn (ShopDeal); it walks in and sits.
     static GameObject SeatedGuest(GamePlayer game)
     {
-        ShopDeal.Generate();
-        ShopDeal.Init(0);
         game.Do("wait 4");
         return Spawned("Guest");
     }
@@ -651,6 +649,21 @@ public class WorldTests
         Assert.Equal(0, UiManager._Instance.playerdata.shopinn.Single().State);
         game.Do("wait 5");
         Assert.Null(Spawned("Guest"));
+    }
+
+    [Fact]
+    public void ASavedSeatedGuestSitsAtTheInnAgainAndTheMainPanelOpens()
+    {
+        GamePlayer game = CharacterTests.InWorld();
+        ShopInn inn = UiManager._Instance.playerdata.shopinn.Single();
+        inn.NpcId = 1401;
+        inn.State = 1;
+        inn.OrderDishes = 1;
+        inn.Index = 1;
+        UiManager._Instance.InitLoadpanl("Main");
+        game.Do("wait 0.1");
+        Assert.True(Spawned("InnTable").transform.Find("hang_yizi/Guest(Clone)").GetComponent<ShopNpcMove>().isGoods);
+        Assert.True(UiManager._Instance.MainPanelManager.gameObject.activeSelf);
     }
 
     [Fact]
@@ -737,6 +750,14 @@ public class WorldTests
         Assert.Equal(97, Archive.Gold);
         Assert.NotEqual(pool, machine.GpC);
         Assert.Contains("NiuPanel/Bg/ImageC/Text: " + Tools.StrHin(50205), game.Do("show"));
+        // A reroll that draws the pool it has (49) moves on to pool 50.
+        int seed = Enumerable.Range(0, 1000).First(s => { Random.InitState(s); return Random.Range(1, 50) == 49; });
+        Random.InitState(seed);
+        machine.GpA = 49;
+        UiManager._Instance.NiuPanelManager.NiuPanelview.APropN.text = "";
+        game.Do("click GaA");
+        Assert.Equal(50, machine.GpA);
+        Assert.Contains("NiuPanel/Bg/ImageA/Text: " + Tools.StrHin(50207), game.Do("show"));
         game.Do("click NiuDan");
         Assert.Equal(97, Archive.Crystal);
         Assert.Equal(1, Tools.NowPropNum(207) + Tools.NowPropNum(206) + Tools.NowPropNum(205) + Tools.NowPropNum(202));

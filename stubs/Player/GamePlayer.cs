@@ -7,6 +7,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -35,7 +36,8 @@ public class GamePlayer
     // Carries out one command line and returns what it prints.
     public string Do(string line)
     {
-        string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        // Words are split on spaces; a word in double quotes may hold spaces ("Scroll View").
+        string[] w = Regex.Matches(line, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
         if (w.Length == 0) return "";
         if (w[0] == "wait" || w[0] == "show" || w[0] == "look" || w[0] == "hold") return Try(w);
         // Other input is handled inside one frame, before Update, as Unity's EventSystem does.
