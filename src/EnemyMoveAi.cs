@@ -148,11 +148,6 @@ public class EnemyMoveAi : MonoBehaviour
         }
     }
 
-    private void InBusy()
-    {
-        isBusy = true;
-    }
-
     private void OutBusy()
     {
         isBusy = false;

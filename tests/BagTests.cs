@@ -34,7 +34,7 @@ public class BagTests
 
     // Drags the item at `from` and lets go over `to`, as the engine's event system does:
     // begin drag, drag, the drop handlers of what is under the pointer, end drag.
-    public static void Drag(GamePlayer game, string from, string to)
+    internal static void Drag(GamePlayer game, string from, string to)
     {
         GameObject item = game.Find(from);
         GameObject over = game.Find(to);

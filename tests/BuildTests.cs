@@ -20,7 +20,7 @@ public class BuildTests
     public static string Saved { get { return File.ReadAllText(Path.Combine(Application.persistentDataPath, "Accout.txt")); } }
 
     // In build mode: drags good number `good` (0: the only one) of kind button `kind` to (x, z) and presses Confirm.
-    public static void Build(GamePlayer game, int kind, int good, int x, int z)
+    static void Build(GamePlayer game, int kind, int good, int x, int z)
     {
         game.Do("click BtnItem(Clone)#" + kind);
         game.Do("drag GoodsItem(Clone)" + (good > 0 ? "#" + good : "") + " " + x + " " + z);
@@ -30,7 +30,7 @@ public class BuildTests
     }
 
     // Builds good `good` of kind `kind` beside the player (at (37, 38)) and leaves build mode: the player then faces it.
-    public static void BuildBeside(GamePlayer game, int kind, int good)
+    internal static void BuildBeside(GamePlayer game, int kind, int good)
     {
         game.Do("click BuildBtn");
         Build(game, kind, good, 37, 38);

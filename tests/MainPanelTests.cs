@@ -15,7 +15,7 @@ public class MainPanelTests
     }
 
     // A click that must reach an active object.
-    public static void Click(GamePlayer game, string path)
+    internal static void Click(GamePlayer game, string path)
     {
         Assert.Equal("", game.Do("click " + path));
     }
@@ -25,7 +25,7 @@ public class MainPanelTests
     public static MainPanelCtrl Main { get { return UiManager._Instance.MainPanelManager.MainPanelctrl; } }
 
     // Puts Quantity of prop Id in bag cell Num (from 1).
-    public static void Give(int id, int quantity, int num)
+    internal static void Give(int id, int quantity, int num)
     {
         UiManager._Instance.playerdata.AcctonProp.Add(new AcctonProp { Id = id, Quantity = quantity, Num = num });
     }

@@ -92,7 +92,7 @@ public class WorldTests
         Beside(game, "Tree");
         game.Do("click Tool");
         Assert.True(Player.isBusy);
-        Assert.True(UiManager._Instance.player.transform.Find("Body").GetComponent<Animator>().GetBool("Chop"));
+        Assert.Equal(Switch.Work_Pick, Player.switcher);
         game.Do("wait 1");
         Assert.InRange(UiManager._Instance.ReadPanelManager.ReadPanelview.Slider.value, 0.4f, 0.6f);
         game.Do("event Body Work");
@@ -150,7 +150,7 @@ public class WorldTests
         Assert.Equal(10, boar.Hp);
         Assert.False(Player.isBusy);
         game.Do("wait 0.2");
-        Assert.True(boar.GetComponent<Animator>().GetBool("Combat"));
+        Assert.InRange(Vector3.Angle(boar.transform.forward, UiManager._Instance.player.transform.position - boar.transform.position), 0f, 1f);
         game.Do("event Boar(Clone) SubtractHp");
         Assert.Equal(70, Archive.Hp);
         game.Do("click Tool");
@@ -885,7 +885,7 @@ public class WorldTests
         Assert.Equal(Tools.StrHin(69101), member.transform.Find("SD/DBack/Dialogue").GetComponent<UnityEngine.UI.Text>().text);
         game.Do("wait 5");
         Assert.Equal("Pd", member.transform.parent.name);
-        Assert.True(member.GetComponent<Animator>().GetBool("Yule"));
+        Assert.Same(Spawned("Hammock").transform.Find("Pd"), member.transform.parent);
         game.Do("wait 10");
         Assert.Equal(1, miller.state);
     }

@@ -16,9 +16,8 @@ namespace UnityEngine
         public float GetFloat(string name) { return m_Floats.TryGetValue(name, out float v) ? v : 0f; }
         public void SetInteger(string name, int value) { m_Ints[name] = value; }
         public void SetBool(string name, bool value) { m_Bools[name] = value; }
-        public bool GetBool(string name) { return m_Bools.TryGetValue(name, out bool v) && v; }
 
-        // A trigger is a bool that stays set (no state machine consumes it); GetBool reads it, as in Unity.
+        // A trigger is a bool that stays set (no state machine consumes it).
         public void SetTrigger(string name) { m_Bools[name] = true; }
 
         public void Play(string stateName) { }

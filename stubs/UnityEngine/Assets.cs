@@ -1,4 +1,4 @@
-// Stands in for Unity's blank assets: Sprite, Material, Shader, AudioClip, RuntimeAnimatorController, Mesh (nothing is drawn or played).
+// Stands in for Unity's blank assets: Sprite, Material, AudioClip, RuntimeAnimatorController, Mesh (nothing is drawn or played).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,25 +8,16 @@ namespace UnityEngine
         internal Sprite() { }
     }
 
-    public sealed class Shader : Object
-    {
-        internal Shader() { }
-    }
-
     public class Material : Object
     {
         private readonly Dictionary<string, object> m_Properties = new Dictionary<string, object>();
 
-        public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
         public Vector2 mainTextureScale { get; set; } = Vector2.one;
-
-        public Material(Shader shader) { this.shader = shader; }
 
         public Material(Material source)
         {
             name = source.name;
-            shader = source.shader;
             color = source.color;
             mainTextureScale = source.mainTextureScale;
             m_Properties = new Dictionary<string, object>(source.m_Properties);

@@ -1,4 +1,4 @@
-// Stands in for Unity's AudioSource: keeps its settings; Play/Stop/PlayOneShot are silent and isPlaying stays false.
+// Stands in for Unity's AudioSource: keeps its settings; Play/Stop are silent and isPlaying stays false.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -17,7 +17,5 @@ namespace UnityEngine
 
         public void Play() { }
         public void Stop() { }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }

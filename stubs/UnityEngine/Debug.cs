@@ -20,8 +20,6 @@ namespace UnityEngine
         public static void Log(object message) { Write(Text(message)); }
         public static void Log(object message, Object context) { Write(Text(message)); }
         public static void LogFormat(string format, params object[] args) { Write(string.Format(format, args)); }
-        public static void LogWarning(object message) { Write("Warning: " + Text(message)); }
-        public static void LogWarning(object message, Object context) { Write("Warning: " + Text(message)); }
         public static void LogError(object message) { Write("Error: " + Text(message)); }
         public static void LogError(object message, Object context) { Write("Error: " + Text(message)); }
 
@@ -49,9 +47,6 @@ namespace UnityEngine
             return found?.DeclaringType == null ? "" : " (at " + found.DeclaringType.FullName + "." + found.Name + ")";
         }
 
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }

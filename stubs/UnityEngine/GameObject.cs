@@ -221,16 +221,5 @@ namespace UnityEngine
             }
             return null;
         }
-
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in EngineLoop.AllObjects)
-            {
-                if (go.tag == tag && go.activeInHierarchy) return go;
-            }
-            return null;
-        }
-
     }
 }

@@ -27,8 +27,6 @@ namespace UnityEngine
 
         public void CancelInvoke() { Scheduler.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Scheduler.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return Scheduler.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return Scheduler.IsInvoking(this, methodName); }
 
         // ---- coroutines ----
 
@@ -100,11 +98,6 @@ namespace UnityEngine
                 if (ReferenceEquals(e.target, target) && (name == null || e.name == name)) e.done = true;
             }
             s_Invokes.RemoveAll(e => e.done);
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string name)
-        {
-            return s_Invokes.Exists(e => !e.done && ReferenceEquals(e.target, target) && (name == null || e.name == name));
         }
 
         // Due invokes run once each per frame; a repeating one is rescheduled by its rate.

@@ -5,16 +5,13 @@ namespace UnityEngine
     {
         internal static double s_Time;
         private static double s_FixedTime;
-        private static double s_Unscaled;
         private static float s_DeltaTime;
-        private static float s_UnscaledDeltaTime;
         private static bool s_InFixedStep;
         private static float s_FixedDeltaTime = 0.02f;
-        private static float s_TimeScale = 1f;
 
         public static float time { get { return (float)(s_InFixedStep ? s_FixedTime : s_Time); } }
         public static float deltaTime { get { return s_InFixedStep ? s_FixedDeltaTime : s_DeltaTime; } }
-        public static float realtimeSinceStartup { get { return (float)s_Unscaled; } }
+        public static float realtimeSinceStartup { get { return (float)s_Time; } }
         public static int frameCount { get; private set; }
 
         public static float fixedDeltaTime
@@ -23,18 +20,10 @@ namespace UnityEngine
             set { s_FixedDeltaTime = value; }
         }
 
-        public static float timeScale
-        {
-            get { return s_TimeScale; }
-            set { s_TimeScale = value < 0f ? 0f : value; }
-        }
-
         internal static void BeginFrame(float dt)
         {
             frameCount++;
-            s_UnscaledDeltaTime = dt;
-            s_Unscaled += dt;
-            s_DeltaTime = dt * s_TimeScale;
+            s_DeltaTime = dt;
             s_Time += s_DeltaTime;
         }
 
@@ -48,11 +37,10 @@ namespace UnityEngine
 
         internal static void ResetState()
         {
-            s_Time = s_FixedTime = s_Unscaled = 0;
-            s_DeltaTime = s_UnscaledDeltaTime = 0f;
+            s_Time = s_FixedTime = 0;
+            s_DeltaTime = 0f;
             s_InFixedStep = false;
             s_FixedDeltaTime = 0.02f;
-            s_TimeScale = 1f;
             frameCount = 0;
         }
     }

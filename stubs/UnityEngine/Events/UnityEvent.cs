@@ -13,11 +13,6 @@ namespace UnityEngine.Events
             m_Calls.Add(call);
         }
 
-        protected void RemoveCall(Delegate call)
-        {
-            m_Calls.RemoveAll(c => c != null && c.Equals(call));
-        }
-
         public void RemoveAllListeners()
         {
             m_Calls.Clear();
@@ -47,11 +42,6 @@ namespace UnityEngine.Events
             AddCall(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            RemoveCall(call);
-        }
-
         public void Invoke()
         {
             InvokeCalls(c => ((UnityAction)c)());
@@ -65,11 +55,6 @@ namespace UnityEngine.Events
             AddCall(call);
         }
 
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            RemoveCall(call);
-        }
-
         public void Invoke(T0 arg0)
         {
             InvokeCalls(c => ((UnityAction<T0>)c)(arg0));
@@ -81,11 +66,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0, T1> call)
         {
             AddCall(call);
-        }
-
-        public void RemoveListener(UnityAction<T0, T1> call)
-        {
-            RemoveCall(call);
         }
 
         public void Invoke(T0 arg0, T1 arg1)

@@ -1,4 +1,4 @@
-// Stands in for Unity's Button (UnityEngine.UI): a left click on an active, interactable button invokes onClick.
+// Stands in for Unity's Button (UnityEngine.UI): a left click on an active button invokes onClick.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -15,7 +15,7 @@ namespace UnityEngine.UI
 
         private void Press()
         {
-            if (!IsActive() || !IsInteractable())
+            if (!IsActive())
             {
                 return;
             }

@@ -5,13 +5,6 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler
     {
-        public bool interactable { get; set; } = true;
-
-        public virtual bool IsInteractable()
-        {
-            return interactable;
-        }
-
         public virtual void OnPointerDown(PointerEventData eventData)
         {
         }

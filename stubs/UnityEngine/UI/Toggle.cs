@@ -1,4 +1,4 @@
-// Stands in for Unity's Toggle (UnityEngine.UI): a change of isOn fires onValueChanged; a left click on an active, interactable toggle flips it.
+// Stands in for Unity's Toggle (UnityEngine.UI): a change of isOn fires onValueChanged; a left click on an active toggle flips it.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -33,7 +33,7 @@ namespace UnityEngine.UI
             {
                 return;
             }
-            if (!IsActive() || !IsInteractable())
+            if (!IsActive())
             {
                 return;
             }
