@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 public class BagTests
@@ -32,22 +31,10 @@ public class BagTests
         return prop == null ? 0 : prop.Id;
     }
 
-    // Drags the item at `from` and lets go over `to`, as the engine's event system does:
-    // begin drag, drag, the drop handlers of what is under the pointer, end drag.
+    // Drags the item at `from` and lets go over `to` with the player's drag (paths in quotes: they hold "Scroll View").
     internal static void Drag(GamePlayer game, string from, string to)
     {
-        GameObject item = game.Find(from);
-        GameObject over = game.Find(to);
-        PointerEventData data = new PointerEventData(EventSystem.current) { pointerDrag = item };
-        PackPanelItem dragged = item.GetComponent<PackPanelItem>();
-        dragged.OnBeginDrag(data);
-        dragged.OnDrag(data);
-        data.pointerCurrentRaycast = new RaycastResult { gameObject = over };
-        foreach (IDropHandler handler in over.GetComponents<IDropHandler>())
-        {
-            handler.OnDrop(data);
-        }
-        dragged.OnEndDrag(data);
+        Assert.Equal("", game.Do("drag \"" + from + "\" \"" + to + "\""));
         game.Do("wait 0.02");
     }
 
