@@ -49,6 +49,11 @@ public class FarmTests
         Assert.True(crop == null);
         Assert.Equal(0, Slot.PlayerArchitecture.Single().isManufacture);
         Assert.Equal(8, UiManager._Instance.MainPanelManager.MainPanelctrl.Opt);
+        game.Do("click Tool");
+        game.Do("click MakeItem(Clone)");
+        game.Do("click ProductionBtn");
+        Assert.Equal(0, Tools.PropNum(205));
+        Assert.Equal(1, Slot.PlayerArchitecture.Single().isManufacture);
     }
 
     [Fact]
