@@ -177,10 +177,7 @@ public class CharacterTests
         game.Do("click SetPanel/Bg/Day");
         game.Do("click EffBtn");
         game.Do("click Quit");
-        game = GamePlayer.Start(Application.persistentDataPath);
-        game.Do("click EnterBtn");
-        game.Do("click ArchiveItem(Clone)#1");
-        game.Do("click StarGameBtn");
+        BuildTests.Home(Application.persistentDataPath);
         Assert.True(UiManager._Instance.player.transform.Find("Li").gameObject.activeSelf);
         Assert.True(DataManager._Instance.sun.GetComponent<sunMove>().isOperation);
         Assert.True(Camera.main.GetComponent<Bloom>().enabled);
