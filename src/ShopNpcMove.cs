@@ -45,6 +45,12 @@ public class ShopNpcMove : MonoBehaviour
     /// </summary>
     private void Sit()
     {
+        // ShopDeal.Init gave it no inn (id still 0): it goes
+        if (ShopDeal.id == 0)
+        {
+            Destroy(this.gameObject);
+            return;
+        }
         isMove = false;
         index = 0;
         this.gameObject.GetComponent<Animator>().SetFloat("Speed", 0);

@@ -652,7 +652,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void ASavedSeatedGuestSitsAtTheInnAgainAndTheMainPanelOpens()
+    public void ASavedSeatedGuestSitsAtTheInnAgainTheMainPanelOpensAndNoSpareGuestSits()
     {
         GamePlayer game = CharacterTests.InWorld();
         ShopInn inn = UiManager._Instance.playerdata.shopinn.Single();
@@ -661,9 +661,11 @@ public class WorldTests
         inn.OrderDishes = 1;
         inn.Index = 1;
         UiManager._Instance.InitLoadpanl("Main");
-        game.Do("wait 0.1");
+        game.Do("wait 3");
         Assert.True(Spawned("InnTable").transform.Find("hang_yizi/Guest(Clone)").GetComponent<ShopNpcMove>().isGoods);
         Assert.True(UiManager._Instance.MainPanelManager.gameObject.activeSelf);
+        // The inn is taken, so the guest ShopDeal spawns gets no inn and goes.
+        Assert.Null(Spawned("Guest"));
     }
 
     [Fact]
