@@ -860,9 +860,14 @@ public class WorldTests
         Assert.Equal(2, miller.state);
     }
 
+    // The Miller back from work with `buff` (1: worn out, 2: a leisure day), entering the home map.
     // The family bed and hammock prefabs hold FamBnR, a trigger collider and an exit point Pd/TL off the seat; the test puts them on.
-    static void Seats(GamePlayer game)
+    static GameObject MillerAtRest(GamePlayer game, MyFamily miller, int buff)
     {
+        miller.state = 3;
+        miller.buff = buff;
+        Tools.MapInto(100);
+        game.Do("wait 0.1");
         foreach (string name in new[] { "FamilyBed", "Hammock" })
         {
             GameObject seat = Spawned(name);
@@ -870,6 +875,7 @@ public class WorldTests
             seat.transform.Find("Pd/TL").localPosition = new Vector3(0, 0, 3);
             seat.AddComponent<FamBnR>();
         }
+        return Spawned("Miller");
     }
 
     [Fact]
@@ -877,12 +883,7 @@ public class WorldTests
     {
         GamePlayer game = CharacterTests.InWorld();
         MyFamily miller = UiManager._Instance.playerdata.myfamily.Single();
-        miller.state = 3;
-        miller.buff = 1;
-        Tools.MapInto(100);
-        game.Do("wait 0.1");
-        Seats(game);
-        GameObject member = Spawned("Miller");
+        GameObject member = MillerAtRest(game, miller, 1);
         Assert.Equal(Tools.StrHin(760), member.transform.Find("SD/DBack/Dialogue").GetComponent<UnityEngine.UI.Text>().text);
         game.Do("wait 5");
         Assert.Equal("Pd", member.transform.parent.name);
@@ -899,12 +900,7 @@ public class WorldTests
     {
         GamePlayer game = CharacterTests.InWorld();
         MyFamily miller = UiManager._Instance.playerdata.myfamily.Single();
-        miller.state = 3;
-        miller.buff = 2;
-        Tools.MapInto(100);
-        game.Do("wait 0.1");
-        Seats(game);
-        GameObject member = Spawned("Miller");
+        GameObject member = MillerAtRest(game, miller, 2);
         Assert.Equal(Tools.StrHin(69101), member.transform.Find("SD/DBack/Dialogue").GetComponent<UnityEngine.UI.Text>().text);
         game.Do("wait 5");
         Assert.Equal("Pd", member.transform.parent.name);
