@@ -607,9 +607,12 @@ public class ArchivePanelCtrl : MonoBehaviour
 
                     for (int j = 0; j < DataManager._Instance.tool.Count; j++)
                     {
-                        AcctonTool acctonTool = new AcctonTool();
-                        acctonTool.Id = DataManager._Instance.tool[j].Id;
-                        DataManager._Instance.Curret.AcctonData[i].AcctonTool.Add(acctonTool);
+                        if (DataManager._Instance.tool[j].State == 2)
+                        {
+                            AcctonTool acctonTool = new AcctonTool();
+                            acctonTool.Id = DataManager._Instance.tool[j].Id;
+                            DataManager._Instance.Curret.AcctonData[i].AcctonTool.Add(acctonTool);
+                        }
                     }
 
                     for (int j = 0; j < DataManager._Instance.car.Count; j++)
