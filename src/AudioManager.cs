@@ -85,9 +85,9 @@ public class AudioManager : MonoBehaviour
     private void LoadConfig()
     {
         MuteSound = (PlayerPrefs.GetInt(nameof(MuteSound)) > 0);
-        SoundVolume = PlayerPrefs.GetFloat(nameof(SoundVolume));
+        SoundVolume = PlayerPrefs.GetFloat(nameof(SoundVolume), 1);
         MuteMusic = (PlayerPrefs.GetInt(nameof(MuteMusic)) > 0);
-        MusicVolume = PlayerPrefs.GetFloat(nameof(MusicVolume));
+        MusicVolume = PlayerPrefs.GetFloat(nameof(MusicVolume), 1);
     }
     /// <summary>
     /// PlayerPrefs has no bool type, so mutes are stored as 1 or 0. The keys come from nameof and
@@ -339,7 +339,7 @@ public class AudioManager : MonoBehaviour
 
         // The old track fades out while the new one fades in over the same transitionTime, on two
         // separate controllers, which gives a crossfade.
-        if (playingMusic!=null)
+        if (playingMusic!=null && playingMusic.IsMusic)
         {
             playingMusic.Stop(transitionTime, false);
         }
@@ -683,6 +683,7 @@ public class AudioManager : MonoBehaviour
                 }else if ((playingAudio[i].IsPlayFinished ||playingAudio[i].IsReleased)) 
                 {
                     Lose(playingAudio[i]);
+                    i--;
                 }
             }
         }
@@ -1155,6 +1156,7 @@ public class AudioManager : MonoBehaviour
             // afterwards.
             SetInterval(0, 0);
             stopTime = 0;
+            endTime = 0;
             IsPlayFinished = false;
             IsReleased = false;
             volumescale = 0;
@@ -1325,7 +1327,7 @@ public class AudioManager : MonoBehaviour
 
                 if (Time.realtimeSinceStartup >= endTime)
                 {
-                    if (random)
+                    if (random && loop)
                     {
                         // The int overload of Random.Range excludes the maximum, so 3 clips give
                         // 0, 1 or 2. The same clip can repeat.
@@ -1390,7 +1392,7 @@ public class AudioManager : MonoBehaviour
         {
             playing = false;
             TransitionTime = transitionTime;
-            if (waitFinished)
+            if (waitFinished && audioClips != null)
             {
                 CurrIdex = audioClips.Length;
                 audioSource.loop = false;
