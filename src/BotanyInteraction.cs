@@ -231,12 +231,12 @@ public class BotanyInteraction : MonoBehaviour
                     {
                         if (DataManager._Instance.dropnpc[j].Id == ACC.DropNpc)
                         {
-                            // Random.Range(0,10000) yields 0–9999, and the test is Ratio ≥ roll.
-                            // Ratio 2500 therefore passes on 2501 of 10000 rolls. A Ratio of 0
-                            // still passes on a roll of 0, and any Ratio of 9999 or more always
+                            // Random.Range(0,10000) yields 0–9999, and the test is Ratio > roll.
+                            // Ratio 2500 therefore passes on 2500 of 10000 rolls. A Ratio of 0
+                            // never passes, and any Ratio of 10000 or more always
                             // passes.
                             int random = UnityEngine.Random.Range(0, 10000);
-                            if (DataManager._Instance.dropnpc[j].Ratio >= random)
+                            if (DataManager._Instance.dropnpc[j].Ratio > random)
                             {
                                 // The spawned creature starts with its collider off and is linked
                                 // to this object through DropEnemy.
@@ -358,7 +358,7 @@ public class BotanyInteraction : MonoBehaviour
                         if (DataManager._Instance.dropnpc[j].Id == ACC.DropNpc)
                         {
                             int random = UnityEngine.Random.Range(0, 10000);
-                            if (DataManager._Instance.dropnpc[j].Ratio >= random)
+                            if (DataManager._Instance.dropnpc[j].Ratio > random)
                             {
                                 if (DataManager._Instance.dropnpc[j].Type == 1)//发现
                                 {

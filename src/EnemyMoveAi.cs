@@ -191,7 +191,7 @@ public class EnemyMoveAi : MonoBehaviour
         }
         for (int i = 0; i < DataManager._Instance.dropnpc.Count; i++)
         {
-            if (DieDropNpc > 0 && DataManager._Instance.dropnpc[i].Id == DieDropNpc && DataManager._Instance.dropnpc[i].Ratio >= UnityEngine.Random.Range(0, 10000))
+            if (DieDropNpc > 0 && DataManager._Instance.dropnpc[i].Id == DieDropNpc && DataManager._Instance.dropnpc[i].Ratio > UnityEngine.Random.Range(0, 10000))
             {
                 GameObject gameObject = Tools.GenerateTWO(0, DataManager._Instance.dropnpc[i].NpcId, this.gameObject.transform.position, 0, 0, 0, null, null, null, 0);
                 gameObject.transform.GetComponent<BoxCollider>().enabled = false;

@@ -499,7 +499,7 @@ public class PreyMoveAi : MonoBehaviour
                         if (DataManager._Instance.dropnpc[i].Id == ACC.DropNpc)
                         {
                             int num = UnityEngine.Random.Range(0, 10000);
-                            if (DataManager._Instance.dropnpc[i].Ratio >= num)
+                            if (DataManager._Instance.dropnpc[i].Ratio > num)
                             {
                                 //生成一个怪物
                                 GameObject gameObject = Tools.GenerateTWO(0, DataManager._Instance.dropnpc[i].NpcId, this.gameObject.transform.position, 0, 0, 0, null, null, null, 0);
@@ -600,7 +600,7 @@ public class PreyMoveAi : MonoBehaviour
                             if (DataManager._Instance.dropnpc[i].Id == ACC.DropNpc)
                             {
                                 int num = UnityEngine.Random.Range(0, 10000);
-                                if (DataManager._Instance.dropnpc[i].Ratio >= num)
+                                if (DataManager._Instance.dropnpc[i].Ratio > num)
                                 {
                                     //生成一个怪物
                                     GameObject gameObject = Tools.GenerateTWO(0, DataManager._Instance.dropnpc[i].NpcId, this.gameObject.transform.position, 0, 0, 0, null, null, null, 0);
@@ -792,7 +792,7 @@ public class PreyMoveAi : MonoBehaviour
                 if (DataManager._Instance.dropnpc[i].Id == DieDropNpc)
                 {
                     int num = UnityEngine.Random.Range(0, 10000);
-                    if (DataManager._Instance.dropnpc[i].Ratio >= num)
+                    if (DataManager._Instance.dropnpc[i].Ratio > num)
                     {
                         //生成一个怪物
                         GameObject gameObject = Tools.GenerateTWO(0, DataManager._Instance.dropnpc[i].NpcId, this.gameObject.transform.position, 0, 0, 0, null, null, null, 0);

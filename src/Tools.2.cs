@@ -13,7 +13,7 @@ public partial class Tools : MonoBehaviour
 {
     public static Product DropOutTWO(int Key)
     {
-        if (UnityEngine.Random.Range(0, 10000) <= DataManager._Instance.drop[Key].Ratio)
+        if (UnityEngine.Random.Range(0, 10000) < DataManager._Instance.drop[Key].Ratio)
         {
 
             for (int i = 0; i < DataManager._Instance.product.Count; i++)
