@@ -218,6 +218,9 @@ public class BoxPanelCtrl : MonoBehaviour{
                             int num = UiManager._Instance.playerdata.PlayerArchitecture[j].prop[m].Num;
                             UiManager._Instance.playerdata.PlayerArchitecture[j].prop[m].Num = UiManager._Instance.playerdata.PlayerArchitecture[j].prop[l].Num;
                             UiManager._Instance.playerdata.PlayerArchitecture[j].prop[l].Num = num;
+                            var temp = UiManager._Instance.playerdata.PlayerArchitecture[j].prop[m];
+                            UiManager._Instance.playerdata.PlayerArchitecture[j].prop[m] = UiManager._Instance.playerdata.PlayerArchitecture[j].prop[l];
+                            UiManager._Instance.playerdata.PlayerArchitecture[j].prop[l] = temp;
                         }
                     }
                 }
