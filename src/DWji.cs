@@ -135,7 +135,7 @@ public class DWji : MonoBehaviour
 
             if (isBackH)
             {
-                if (Vector3.Distance(gameObject.transform.position, JW.transform.position) < 0.1f)
+                if (Vector3.Distance(gameObject.transform.position, mb) < 0.1f)
                 {
                     isBackH = false;
 
@@ -219,9 +219,9 @@ public class DWji : MonoBehaviour
 
             if (other.tag != "Role")
             {
-                Vector3 v = new Vector3(transform.right.x, transform.position.y, transform.right.z);
+                Vector3 v = new Vector3(transform.right.x, 0, transform.right.z);
                 v = v.normalized * 5f;
-                End = new Vector3(transform.position.x + v.x, 2, transform.position.z + v.z);
+                End = new Vector3(transform.position.x + v.x, transform.position.y, transform.position.z + v.z);
                 gameObject.transform.LookAt(End);
 
                 Times++;
