@@ -76,9 +76,9 @@ public class DWnu : MonoBehaviour
         }
         else if (other.tag != "Role")
         {
-            Vector3 XY = new Vector3(this.transform.right.x, this.transform.position.y, this.transform.right.z);
+            Vector3 XY = new Vector3(this.transform.right.x, 0, this.transform.right.z);
             XY = XY.normalized * 5f;
-            End = new Vector3(transform.position.x + XY.x, 2f, transform.position.z + XY.z);
+            End = new Vector3(transform.position.x + XY.x, transform.position.y, transform.position.z + XY.z);
             this.gameObject.transform.LookAt(End);
 
             Times++;
@@ -174,7 +174,7 @@ public class DWnu : MonoBehaviour
             MoveH();
             if (isBackH)
             {
-                if (Vector3.Distance(this.gameObject.transform.position, Np.transform.position) < 0.1f)
+                if (Vector3.Distance(this.gameObject.transform.position, mb) < 0.1f)
                 {
                     isBackH = false;
                     //生产状态改变List重新装入房子
