@@ -110,7 +110,7 @@ public class EntPanelCtrl : MonoBehaviour
     {
         if (PropM>0) 
         {
-            if (UiManager._Instance.playerdata.AcctonArchive[0].Gold > 50)
+            if (UiManager._Instance.playerdata.AcctonArchive[0].Gold >= 50)
             {
                 UiManager._Instance.playerdata.AcctonArchive[0].Gold -= 50;
                 UiManager._Instance.MainPanelManager.MainPanelctrl.NumRefresh();
