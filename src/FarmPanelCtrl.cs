@@ -277,7 +277,14 @@ public class FarmPanelCtrl : MonoBehaviour
                 Tools.HinPanel(Tools.StrHin(511));
                 return;
             }
-            Tools.PlayerCosProp(CId, MaxNum * Number);
+            for (int k = 0; k < DataManager._Instance.farm.Count; k++)
+            {
+                if (DataManager._Instance.farm[k].Id == str)
+                {
+                    Tools.PlayerCosProp(CId, Number * DataManager._Instance.farm[k].InAPN);
+                    break;
+                }
+            }
             UiManager._Instance.playerdata.AcctonArchive[0].PlayerPower = UiManager._Instance.playerdata.AcctonArchive[0].PlayerPower - CostEp;
             for (int i = 0; i < DataManager._Instance.worldnpc.Count; i++)
             {
