@@ -34,6 +34,7 @@ public class GarnozoMergeMesh : MonoBehaviour
         MeshRenderer meshRenderer = this.gameObject.AddComponent<MeshRenderer>();
         MeshFilter meshFilter = this.gameObject.AddComponent<MeshFilter>();
         meshFilter.mesh = new Mesh();
+        meshFilter.mesh.indexFormat = UnityEngine.Rendering.IndexFormat.UInt32;
 
         meshFilter.mesh.CombineMeshes(combine, false);
         this.gameObject.SetActive(true);

@@ -47,6 +47,8 @@ namespace UnityEngine
     {
         public Mesh() { }
 
+        public Rendering.IndexFormat indexFormat { get; set; }
+
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes) { }
     }
 
@@ -55,4 +57,9 @@ namespace UnityEngine
         public Mesh mesh { get; set; }
         public Matrix4x4 transform { get; set; }
     }
+}
+
+namespace UnityEngine.Rendering
+{
+    public enum IndexFormat { UInt16, UInt32 }
 }
