@@ -102,7 +102,14 @@ public class GeometryCollider : MonoBehaviour
             Debug.Log(go.name + " : " + triangleDest);
             // The last argument counts indices, not triangles. OuterEdges steps through it three
             // at a time.
-            OuterEdges(pc, triangles, srcVertices, vertexDest);
+            try
+            {
+                OuterEdges(pc, triangles, srcVertices, vertexDest);
+            }
+            finally
+            {
+                triangles.Dispose();
+            }
         }
     }
 
