@@ -12,6 +12,7 @@ public class HintPanelCtrl : MonoBehaviour
     {
         HintPanelmanager.HintPanelview.HintText.text = "";
         HintPanelmanager.HintPanelview.HintText.text = str;
+        CancelInvoke("Back");
         Invoke("Back", 1f);
     }
     public void Back()
