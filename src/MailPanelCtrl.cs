@@ -70,7 +70,7 @@ public class MailPanelCtrl : MonoBehaviour
                 break;
             }
         }
-        Refresh();
+        RefreshB();
     }
     /// <summary>
     /// 拒绝
@@ -86,7 +86,7 @@ public class MailPanelCtrl : MonoBehaviour
                 break;
             }
         }
-        Refresh();
+        RefreshB();
     }
     /// <summary>
     /// 删除
@@ -97,6 +97,13 @@ public class MailPanelCtrl : MonoBehaviour
         {
             if (UiManager._Instance.playerdata.maildata[i].Id == Id)
             {
+                if (UiManager._Instance.playerdata.maildata[i].state == 3)
+                {
+                    UiManager._Instance.playerdata.maildata.Remove(UiManager._Instance.playerdata.maildata[i]);
+                    UiManager._Instance.MailBoxPanelManager.MailBoxPanelctrl.Refresh();
+                    Back();
+                    break;
+                }
                 for (int a = 0; a < UiManager._Instance.playerdata.PlayrTask.Count; a++)
                 {
                     if(UiManager._Instance.playerdata.PlayrTask[a].Id == UiManager._Instance.playerdata.maildata[i].Id)
