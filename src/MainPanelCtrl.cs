@@ -410,7 +410,7 @@ public class MainPanelCtrl : MonoBehaviour
         }
         else if (Opt == 18)
         {
-            if (UiManager._Instance.player.transform.GetComponent<PlayerMoveAi>().go.GetComponent<ShopNpcMove>().isGoods)
+            if (UiManager._Instance.player.transform.GetComponent<PlayerMoveAi>().go != null && UiManager._Instance.player.transform.GetComponent<PlayerMoveAi>().go.GetComponent<ShopNpcMove>().isGoods)
             {
                 UiManager._Instance.MainPanelManager.MainPanelview.Tool_Prop.sprite = Tools.PlayerAccoutIcon(103);
                 MainPanelmanager.MainPanelview.NJ.fillAmount = 0;
@@ -418,7 +418,7 @@ public class MainPanelCtrl : MonoBehaviour
         }
         else if (Opt == 19) 
         {
-            if (UiManager._Instance.player.transform.GetComponent<PlayerMoveAi>().go.GetComponent<Raise>().isGoods)
+            if (UiManager._Instance.player.transform.GetComponent<PlayerMoveAi>().go != null && UiManager._Instance.player.transform.GetComponent<PlayerMoveAi>().go.GetComponent<Raise>().isGoods)
             {
                 UiManager._Instance.MainPanelManager.MainPanelview.Tool_Prop.sprite = Tools.PlayerAccoutIcon(102);
                 MainPanelmanager.MainPanelview.NJ.fillAmount = 0;
@@ -1261,7 +1261,7 @@ public class MainPanelCtrl : MonoBehaviour
         {
             if (DataManager._Instance.guide[i].Id == UiManager._Instance.playerdata.AcctonArchive[0].GuideId)
             {
-                if (UiManager._Instance.playerdata.AcctonArchive[0].GuideId ==5|| UiManager._Instance.playerdata.AcctonArchive[0].GuideId == 7 || UiManager._Instance.playerdata.AcctonArchive[0].GuideId == 11)
+                if ((UiManager._Instance.playerdata.AcctonArchive[0].GuideId ==5|| UiManager._Instance.playerdata.AcctonArchive[0].GuideId == 7 || UiManager._Instance.playerdata.AcctonArchive[0].GuideId == 11) && UiManager._Instance.player.transform.Find("jiantou") == null)
                 {
                     GameObject gas = Instantiate(Resources.Load("Obj/Scenery/jiantou"), UiManager._Instance.player.gameObject.transform) as GameObject;
                     gas.transform.name = "jiantou";
