@@ -59,7 +59,10 @@ public class NetworkSocketManager : MonoBehaviour
         ReEnNetModel reEnNetModel = Newtonsoft.Json.JsonConvert.DeserializeObject<ReEnNetModel>(Encoding.UTF8.GetString(bytes, 0, bytes.Length));
 
         ReNetModel reNetModel = Newtonsoft.Json.JsonConvert.DeserializeObject<ReNetModel>(reEnNetModel.d);
-        reNetlist.Enqueue(reNetModel);
+        lock (reNetlist)
+        {
+            reNetlist.Enqueue(reNetModel);
+        }
 
 
     }
@@ -83,6 +86,15 @@ public class NetworkSocketManager : MonoBehaviour
                 Cache.AddRange(received);
                 StartReceive();
             }
+            catch (SocketException e)
+            {
+                Debug.LogWarning(e.Message);
+                break;
+            }
+            catch (ObjectDisposedException)
+            {
+                break;
+            }
             catch
             {
             }
@@ -96,9 +108,17 @@ public class NetworkSocketManager : MonoBehaviour
     /// </summary>
     private void FixedUpdate()
     { Debug.Log("NSM1");
-        if (reNetlist.Count > 0)
+        ReNetModel next = null;
+        lock (reNetlist)
         {
-            GetMessage(reNetlist.Dequeue());
+            if (reNetlist.Count > 0)
+            {
+                next = reNetlist.Dequeue();
+            }
+        }
+        if (next != null)
+        {
+            GetMessage(next);
         }
     }
     public void Send(int OpCpde, string Message)

@@ -20,6 +20,7 @@ namespace UnityEngine
         public static void Log(object message) { Write(Text(message)); }
         public static void Log(object message, Object context) { Write(Text(message)); }
         public static void LogFormat(string format, params object[] args) { Write(string.Format(format, args)); }
+        public static void LogWarning(object message) { Write("Warning: " + Text(message)); }
         public static void LogError(object message) { Write("Error: " + Text(message)); }
         public static void LogError(object message, Object context) { Write("Error: " + Text(message)); }
 
