@@ -380,7 +380,7 @@ public class ObjectControlManager : MonoBehaviour, IPointerClickHandler
             //人走动动画  防止被钉住
             else if (go != null && Enemy.Count > 0)
             {
-                if (Enemy[0].GetComponent<ObjectControlManager>().HP >= 1 && Enemy[0] != null)
+                if (Enemy[0] != null && Enemy[0].GetComponent<ObjectControlManager>().HP >= 1)
                 {
                     if (Vector3.Distance(transform.parent.transform.position, go.transform.parent.transform.position) - go.GetComponent<ObjectControlManager>().Suffer >= 8 || transform.parent.transform.position.y - go.transform.parent.transform.position.y > 2)
                     {
@@ -408,7 +408,7 @@ public class ObjectControlManager : MonoBehaviour, IPointerClickHandler
                 switcher = Switcher.NormalIdle;
             }
 
-            Enemy = null;//停止运动后不在寻找敌人
+            Enemy.Clear();//停止运动后不在寻找敌人
             isoj = false;
             Stochastic();//每次计算完毕都会停止  
             Debug.Log(1);
@@ -861,7 +861,7 @@ public class ObjectControlManager : MonoBehaviour, IPointerClickHandler
         if (isspeed)
         {
 
-            int aa = UnityEngine.Random.Range(0, 3);
+            int aa = UnityEngine.Random.Range(0, 4);
             if (aa >= 0 && aa < 1)
             {
                 Vector3 target = new Vector3(transform.parent.transform.position.x, transform.parent.transform.position.y, transform.parent.transform.position.z + 3f);
