@@ -621,6 +621,9 @@ public class PackPanelCtrl : MonoBehaviour
                     int temp = UiManager._Instance.playerdata.AcctonProp[y].Num;
                     UiManager._Instance.playerdata.AcctonProp[y].Num = UiManager._Instance.playerdata.AcctonProp[i].Num;
                     UiManager._Instance.playerdata.AcctonProp[i].Num = temp;
+                    var tempProp = UiManager._Instance.playerdata.AcctonProp[y];
+                    UiManager._Instance.playerdata.AcctonProp[y] = UiManager._Instance.playerdata.AcctonProp[i];
+                    UiManager._Instance.playerdata.AcctonProp[i] = tempProp;
                 }
 
             }

@@ -124,13 +124,13 @@ public class BagTests
     [Fact]
     public void DiscardDropsTheSelectedStackAndTidyMergesAndSorts()
     {
-        GamePlayer game = OpenBag(Wood, 3, 1, Apple, 4, 3, Wood, 5, 5, Bundle, 1, 7);
+        GamePlayer game = OpenBag(Wood, 3, 1, Bundle, 1, 2, Apple, 4, 3, Wood, 5, 5, Bundle, 1, 7);
         MainPanelTests.Click(game, "Grid6/PackItem");
         MainPanelTests.Click(game, "CancelBtn");
-        Assert.Equal(0, Tools.NowPropNum(Bundle));
+        Assert.Equal(1, Tools.NowPropNum(Bundle));
         MainPanelTests.Click(game, "Tidy");
-        Assert.Equal(new[] { Apple, Wood, 0 }, new[] { IdAt(1), IdAt(2), IdAt(3) });
-        Assert.Equal(new[] { 4, 8 }, new[] { At(1), At(2) });
+        Assert.Equal(new[] { Apple, Wood, Bundle, 0 }, new[] { IdAt(1), IdAt(2), IdAt(3), IdAt(4) });
+        Assert.Equal(new[] { 4, 8, 1 }, new[] { At(1), At(2), At(3) });
     }
 
     [Fact]
