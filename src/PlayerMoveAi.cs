@@ -1359,13 +1359,18 @@ public class PlayerMoveAi : MonoBehaviour
     void FishWireOpen() //鱼钩控制
     {
         FishingRodv = gameObject.transform.Find("Body/" + UiManager._Instance.WeaponRig + "/WeaponR/FishWire").gameObject;
+        if (Line != null)
+        {
+            Line.transform.SetParent(null);
+            Destroy(Line);
+        }
         Line = Instantiate(FishingRodv);
         Line.transform.SetParent(gameObject.transform.Find("Body/" + UiManager._Instance.WeaponRig + "/WeaponR/FishWire").gameObject.transform);
         Line.transform.position = gameObject.transform.Find("Body/" + UiManager._Instance.WeaponRig + "/WeaponR/FishWire").gameObject.transform.position;
         Line.transform.GetComponent<LineRenderer>().material.SetFloat("Size", 1);
         Line.gameObject.SetActive(true);
         Line.GetComponent<LineRenderer>().SetPosition(0, Line.gameObject.transform.position);
-        Line.GetComponent<LineRenderer>().SetPosition(1, go.transform.localPosition);
+        Line.GetComponent<LineRenderer>().SetPosition(1, go.transform.position);
         isLine = true;
     }
 
@@ -1409,7 +1414,7 @@ public class PlayerMoveAi : MonoBehaviour
     }
     public void FishNumber()
     {
-        Number = UnityEngine.Random.Range(2, 11);
+        Number = UnityEngine.Random.Range(2, 9);
         DownCount = Number;
         isFishNumber = false;
     }
