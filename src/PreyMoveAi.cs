@@ -337,7 +337,7 @@ public class PreyMoveAi : MonoBehaviour
     /// </summary>
     public void FindOther(GameObject ZD)
     {
-        Vector3 direction = new Vector3(this.transform.right.x,this.transform.position.y,this.transform.right.z);
+        Vector3 direction = new Vector3(this.transform.right.x,0,this.transform.right.z);
         direction = direction.normalized * 5;
         End = new Vector3(this.transform.position.x + direction.x,2, this.transform.position.z + direction.z);
         this.gameObject.transform.LookAt(End);
