@@ -230,7 +230,7 @@ public class PlayerMoveAi : MonoBehaviour
         if (RotisPlot)
         {
             mmRigidbody.constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ;
-            transform.Rotate(Rotdestination, Rotspeedplot);
+            transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(Rotdestination.x, Rotdestination.y, Rotdestination.z), Rotspeedplot);
             if (gameObject.transform.rotation == Quaternion.Euler(Rotdestination.x, Rotdestination.y, Rotdestination.z))
             {
                 RotisPlot = false;

@@ -1,6 +1,6 @@
 /*
  * Moves this object each LateUpdate in one of two modes. With istrue set, it travels at constant
- * speed toward destination and turns around Rotdestination until isPlot and RotisPlot clear.
+ * speed toward destination and turns toward Rotdestination until isPlot and RotisPlot clear.
  * Otherwise touches drive it: one finger pans across the ground at a locked height, taking the
  * camera's yaw into account, and two fingers pinch distance between 20 and 60. Start records the
  * main camera's pose, and BackRS restores it.
@@ -101,10 +101,9 @@ public class ScaleAndMove : MonoBehaviour
             }
             if (RotisPlot)
             {
-                // Turns Rotspeedplot degrees per frame, not scaled by frame time, about
-                // Rotdestination read as a local axis. RotisPlot clears once the rotation equals
-                // Rotdestination read as Euler angles.
-                transform.Rotate(Rotdestination, Rotspeedplot);
+                // Turns at most Rotspeedplot degrees per frame, not scaled by frame time, toward
+                // Rotdestination read as Euler angles. RotisPlot clears once the rotation equals it.
+                transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(Rotdestination.x, Rotdestination.y, Rotdestination.z), Rotspeedplot);
                 if (gameObject.transform.rotation == Quaternion.Euler(Rotdestination.x, Rotdestination.y, Rotdestination.z))
                 {
                     RotisPlot = false;

@@ -67,6 +67,16 @@ namespace UnityEngine
             return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(h));
         }
 
+        // Turns from toward to along the shorter arc by at most maxDegreesDelta degrees.
+        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
+        {
+            Quaternion delta = Normalize(to * Inverse(from));
+            if (delta.w < 0) delta = new Quaternion(-delta.x, -delta.y, -delta.z, -delta.w);
+            float angle = (float)(2.0 * Math.Acos(Math.Min(delta.w, 1f)) * 180.0 / Math.PI);
+            if (angle <= maxDegreesDelta) return to;
+            return AngleAxis(maxDegreesDelta, new Vector3(delta.x, delta.y, delta.z)) * from;
+        }
+
         public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
