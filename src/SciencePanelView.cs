@@ -94,7 +94,7 @@ public class SciencePanelView : MonoBehaviour
 
         SciencePanelItem = Resources.Load("SciencePanelItem") as GameObject;
         ScienceBuildItem = Resources.Load("ScienceBuildItem") as GameObject;
-        SciencePropItem = Resources.Load("SciencePanelItem") as GameObject;
+        SciencePropItem = Resources.Load("SciencePropItem") as GameObject;
 
         MatGray = Resources.Load("ImageGray") as Material;
 

@@ -4,7 +4,7 @@ using Xunit;
 public class ScienceTests
 {
     const string Buildings = "BuildShow/Viewport/Content/ScienceBuildItem(Clone)#";
-    const string Items = "PropShow/Viewport/Content/SciencePanelItem(Clone)#";
+    const string Items = "PropShow/Viewport/Content/SciencePropItem(Clone)#";
 
     static int State(int book)
     {
