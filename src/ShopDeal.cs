@@ -72,7 +72,7 @@ public class ShopDeal : MonoBehaviour {
                                     }
                                 }
                             }
-
+                            break;
                         }
                     }
                 }
