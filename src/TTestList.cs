@@ -18,6 +18,9 @@ public class TTestList : TLoopList
     /// </summary>
     public Material MatGray;
 
+    private Color overlayColor;
+    private bool overlayColorSaved;
+
     public void Init()
     {
         // The as cast leaves MatGray null if no Material named ImageGray is found, and grayed
@@ -78,6 +81,11 @@ public class TTestList : TLoopList
     protected override void updatePre(Transform pre, int num)
     {
         Book book = preList[num];
+        if (!overlayColorSaved)
+        {
+            overlayColor = pre.transform.Find("Image").GetComponent<Image>().color;
+            overlayColorSaved = true;
+        }
         // str is set before the lookup, so it is the only field updated when AcctonBook has no
         // entry for this Id; the rest of the row keeps whatever it showed before.
         pre.GetComponent<SciencePanelItem>().str = book.Id;
@@ -100,6 +108,7 @@ public class TTestList : TLoopList
                 {
                     pre.transform.Find("Icon").GetComponent<Image>().sprite = Tools.PlayerAccoutIcon(Tools.PropIcon(book.IconId));
                     pre.transform.Find("Icon").GetComponent<Image>().material = MatGray;
+                    pre.transform.Find("Image").GetComponent<Image>().color = overlayColor;
                     // BookOpen returning 1 is the only case that copies Cn and sets sta to 1; any
                     // other value gives hint 567 and sta 0.
                     if (Tools.BookOpen( book.Id ) != 1)

@@ -15,6 +15,9 @@ public class TestList : LoopList
 {
     public Material MatGray;
 
+    private Color overlayColor;
+    private bool overlayColorSaved;
+
     public void Init()
     {
         MatGray = Resources.Load("ImageGray") as Material;
@@ -72,6 +75,11 @@ public class TestList : LoopList
     protected override void updatePre(Transform pre, int num)
     {
         Book book = preList[num];
+        if (!overlayColorSaved)
+        {
+            overlayColor = pre.transform.Find("Image").GetComponent<Image>().color;
+            overlayColorSaved = true;
+        }
         pre.GetComponent<SciencePanelItem>().str = book.Id;
 
         // Rows whose Id has no AcctonBook entry get only the str set above.
@@ -95,6 +103,7 @@ public class TestList : LoopList
                 {
                     pre.transform.Find("Icon").GetComponent<Image>().sprite = Tools.PlayerAccoutIcon(book.IconId);
                     pre.transform.Find("Icon").GetComponent<Image>().material = MatGray;
+                    pre.transform.Find("Image").GetComponent<Image>().color = overlayColor;
                     
                     // AcctonArchive must hold at least one entry. The test is strict: with LV 5
                     // and TalentA 8 the row shows "8" followed by hint 559 and sta 0; with LV 8
