@@ -95,6 +95,7 @@ public class TestList : LoopList
                     // State 2 sets the tint to white, hides the overlay and its text, and sets sta
                     // 2.
                     pre.transform.Find("Icon").GetComponent<Image>().color = Color.white;
+                    pre.transform.Find("Icon").GetComponent<Image>().material = null;
                     pre.transform.Find("Image").GetComponent<Image>().color = Color.clear;
                     pre.transform.Find("Image/Text").GetComponent<Text>().text = null;
                     pre.GetComponent<SciencePanelItem>().sta = 2;
