@@ -216,6 +216,11 @@ public partial class Tools : MonoBehaviour
                         if (UiManager._Instance.playerdata.AcctonProp[j].Id == PorpId)
                         {
                             //查看目标所使用道具是否可以掉落其他物品 
+                            if (DataManager._Instance.prop[a].DropId != 0 && (MaxPackNum - UiManager._Instance.playerdata.AcctonProp.Count) < DataManager._Instance.prop[a].Vacancy)
+                            {
+                                HinPanel(StrHin(501) + DataManager._Instance.prop[a].Vacancy + StrHin(502));
+                                return -1;
+                            }
                             if ((MaxPackNum - UiManager._Instance.playerdata.AcctonProp.Count) >= DataManager._Instance.prop[a].Vacancy && DataManager._Instance.prop[a].DropId != 0)
                             {
                                 //掉落其他物品

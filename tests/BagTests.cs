@@ -150,5 +150,14 @@ public class BagTests
         MainPanelTests.Click(game, "Shortcut_A");
         Assert.Contains(Tools.StrHin(504), game.Do("show"));
         Assert.Equal(1, At(4));
+        // A bundle used from the HUD with no free cell is refused and kept.
+        for (int num = 1; num <= 15; num++)
+        {
+            if (num != 4) MainPanelTests.Give(Bundle, 1, num);
+        }
+        MainPanelTests.Arch.ShortcutA = Bundle;
+        MainPanelTests.Click(game, "Shortcut_A");
+        Assert.Contains(Tools.StrHin(501) + "1" + Tools.StrHin(502), game.Do("show"));
+        Assert.Equal(1, At(5));
     }
 }
