@@ -133,6 +133,12 @@ public partial class Tools : MonoBehaviour
 					if (body == null)
 					{
 						Debug.LogError("外装不存在");
+						if (back != null)
+							Destroy(back);
+						if (weaponRight != null)
+							Destroy(weaponRight);
+						if (weaponLeft != null)
+							Destroy(weaponLeft);
 					}
 					else
 					{
@@ -206,6 +212,10 @@ public partial class Tools : MonoBehaviour
 					if (car == null)
 					{
 						Debug.LogError("坐骑不存在");
+						if (body != null)
+							Destroy(body);
+						if (back != null)
+							Destroy(back);
 					}
 					else
 					{
@@ -401,6 +411,11 @@ public partial class Tools : MonoBehaviour
 				}
 				acctonProp.Num = k;
 				UiManager._Instance.playerdata.AcctonProp.Add(acctonProp);
+				if (remaining <= 0)
+				{
+					HinPropPanel(StrHin(DataManager._Instance.prop[propIndex].NameTX) + " + " + Number);
+					break;
+				}
 			}
 		}
 		if (PackFullMax())
@@ -526,6 +541,11 @@ public partial class Tools : MonoBehaviour
 						}
 						petGrid.Number = l;
 						DataManager._Instance.Curret.AcctonData[j].petGrid.Add(petGrid);
+						if (remaining <= 0)
+						{
+							HinPropPanel(StrHin(DataManager._Instance.prop[propIndex].NameTX) + " + " + Number);
+							return;
+						}
 					}
 				}
 				if (remaining > 0)
