@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Globalization;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
 using UnityEngine.SceneManagement;
@@ -97,17 +98,20 @@ public partial class Tools : MonoBehaviour
 
     public static long GetTimestamp()
     {
-        DateTime dt = TimeZoneInfo.ConvertTimeToUtc(new DateTime(1970, 1, 1));
-        DateTime dtNow = DateTime.Now;
+        DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+        DateTime dtNow = DateTime.UtcNow;
         TimeSpan toNow = dtNow.Subtract(dt);
         return (long)toNow.TotalMilliseconds; //除1000转成秒
     }
     public static string GetFileMd5(string filePath)
     {
-        FileStream file = new FileStream(filePath, FileMode.Open);
-        System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
-        byte[] retVal = md5.ComputeHash(file);
-        file.Close();
+        byte[] retVal;
+        using (FileStream file = new FileStream(filePath, FileMode.Open, FileAccess.Read))
+        using (System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider())
+        {
+            retVal = md5.ComputeHash(file);
+            file.Close();
+        }
 
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
         for (int i = 0; i < retVal.Length; i++)
@@ -546,7 +550,7 @@ public partial class Tools : MonoBehaviour
         vec3 = vec3.Remove(0, 1);
         vec3 = vec3.Remove(vec3.Length - 1, 1);
         string[] vec3s = vec3.Split(',');
-        return new Vector3(float.Parse(vec3s[0]), float.Parse(vec3s[1]), float.Parse(vec3s[2]));
+        return new Vector3(float.Parse(vec3s[0], CultureInfo.InvariantCulture), float.Parse(vec3s[1], CultureInfo.InvariantCulture), float.Parse(vec3s[2], CultureInfo.InvariantCulture));
     }
 
     public static void Allocation()
@@ -712,7 +716,7 @@ public partial class Tools : MonoBehaviour
                         {
                             if (DataManager._Instance.attribute[o].DropId == DataManager._Instance.drop[r].Id)
                             {
-                                if (UnityEngine.Random.Range(0, 10000) <= DataManager._Instance.drop[r].Ratio)
+                                if (UnityEngine.Random.Range(0, 10000) < DataManager._Instance.drop[r].Ratio)
                                 {
                                     for (int tma = 0; tma < DataManager._Instance.product.Count; tma++)
                                     {
