@@ -28,12 +28,18 @@ public class WhiteToPanelCtrl : MonoBehaviour
             return;
         }
 
-        if (int.Parse(WhiteToPanelmanager.WhiteToPanelview.InputFieldNumber.text) <1)
+        if (!int.TryParse(WhiteToPanelmanager.WhiteToPanelview.InputFieldNumber.text, out int number) || number <1)
         {
             Debug.Log("数量不能小于1");
             return;
         }
 
-        Tools.PlayerGatherTWO(int.Parse(WhiteToPanelmanager.WhiteToPanelview.InputFieldId.text), int.Parse(WhiteToPanelmanager.WhiteToPanelview.InputFieldNumber.text));
+        if (!int.TryParse(WhiteToPanelmanager.WhiteToPanelview.InputFieldId.text, out int id))
+        {
+            Debug.Log("Id无效");
+            return;
+        }
+
+        Tools.PlayerGatherTWO(id, number);
     }
 }
