@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 3, jobs 1-5: the first screen, login, sign-up, password reset, save slots.
+// The first screen, login, sign-up, password reset, save slots.
 public class AccountTests
 {
     public static List<AcctonModel> Saved()

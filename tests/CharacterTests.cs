@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
 
-// Issue 3, jobs 6-9: entering the world, the character sheet, settings, death.
+// Entering the world, the character sheet, settings, death.
 public class CharacterTests
 {
     // A new game on slot 1, in the world.

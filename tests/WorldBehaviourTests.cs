@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 6: behaviours that sit only on unwritten prefabs or scene objects. Each test builds what the prefab or scene
+// Behaviours that sit only on unwritten prefabs or scene objects. Each test builds what the prefab or scene
 // would hold and runs the behaviour in a new game in "Main" (CharacterTests.InWorld).
 public class WorldBehaviourTests
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 6: the world. Each test starts a new game in "Main" (the player at (36, 2, 38)); the camera's yaw of 225 makes
+// The world. Each test starts a new game in "Main" (the player at (36, 2, 38)); the camera's yaw of 225 makes
 // `joy 0 1` walk towards -x and -z.
 public class WorldTests
 {
