@@ -110,7 +110,6 @@ public partial class Tools : MonoBehaviour
         using (System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider())
         {
             retVal = md5.ComputeHash(file);
-            file.Close();
         }
 
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
