@@ -221,7 +221,7 @@ public partial class Tools : MonoBehaviour
                                 HinPanel(StrHin(501) + DataManager._Instance.prop[a].Vacancy + StrHin(502));
                                 return -1;
                             }
-                            if ((MaxPackNum - UiManager._Instance.playerdata.AcctonProp.Count) >= DataManager._Instance.prop[a].Vacancy && DataManager._Instance.prop[a].DropId != 0)
+                            if (DataManager._Instance.prop[a].DropId != 0)
                             {
                                 //掉落其他物品
                                 //获取掉落物品ID
