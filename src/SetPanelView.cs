@@ -56,7 +56,7 @@ public class SetPanelView : MonoBehaviour
         BackBtn.onClick.AddListener(SetPanelmanager.SetPanelctrl.Back);
         ResetBtn.onClick.AddListener(SetPanelmanager.SetPanelctrl.GoHome);
         // The slider's new value is dropped, because the controller methods take no argument. Each
-        // change just calls MusicSlider or SoundSlider on SetPanelctrl.
+        // change just calls MusicSlider, SoundSlider or LightSlider on SetPanelctrl.
         MusicSlider.onValueChanged.AddListener(value =>
         {
             SetPanelmanager.SetPanelctrl.MusicSlider();
@@ -64,6 +64,10 @@ public class SetPanelView : MonoBehaviour
         SoundSlider.onValueChanged.AddListener(value =>
         {
             SetPanelmanager.SetPanelctrl.SoundSlider();
+        });
+        LightSlider.onValueChanged.AddListener(value =>
+        {
+            SetPanelmanager.SetPanelctrl.LightSlider();
         });
         EffBtn.onClick.AddListener(SetPanelmanager.SetPanelctrl.SetEff);
         Quit.onClick.AddListener(SetPanelmanager.SetPanelctrl.Quit);

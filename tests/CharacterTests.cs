@@ -141,14 +141,16 @@ public class CharacterTests
     }
 
     [Fact]
-    public void MusicAndSoundSlidersSetTheArchiveAndSave()
+    public void MusicSoundAndLightSlidersSetTheArchiveAndSave()
     {
         GamePlayer game = InWorld();
         game.Do("click SetBtn");
         game.Do("slide MusicSlider 0.2");
         game.Do("slide SoundSlider 0.3");
+        game.Do("slide LightSlider 0.9");
         Archive saved = AccountTests.Saved()[0].AcctonData[0].AcctonArchive[0];
-        Assert.Equal(new[] { 0.2f, 0.3f }, new[] { saved.Music, saved.Sound });
+        Assert.Equal(new[] { 0.2f, 0.3f, 1f }, new[] { saved.Music, saved.Sound, saved.Light });
+        Assert.Equal(1.6f, UiManager._Instance.Directionallight.GetComponent<Light>().intensity);
         Assert.Equal(0.2f, UiManager._Instance.Canvas.GetComponent<AudioSource>().volume);
         Assert.Equal(0.3f, UiManager._Instance.Sound);
     }
