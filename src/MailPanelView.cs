@@ -45,6 +45,6 @@ public class MailPanelView : MonoBehaviour
         BackBtn.onClick.AddListener(MailPanelmanager.MailPanelctrl.Back);
         ON.onClick.AddListener(MailPanelmanager.MailPanelctrl.OnMail);
         OFF.onClick.AddListener(MailPanelmanager.MailPanelctrl.OffMail);
-        Del.onClick.AddListener(MailPanelmanager.MailPanelctrl.Back);
+        Del.onClick.AddListener(MailPanelmanager.MailPanelctrl.DelMail);
     }
 }

@@ -50,7 +50,7 @@ public class MailTests
     }
 
     [Fact]
-    public void AcceptingShortOfTheItemShows511OrOfEnergy513AndRefusingRemovesTheMail()
+    public void AcceptingShortOfTheItemShows511OrOfEnergy513AndRefusingOrDeletingADeclinedMailRemovesIt()
     {
         GamePlayer game = AtPostBox(true);
         game.Do("click MailItem(Clone)");
@@ -67,5 +67,13 @@ public class MailTests
         Assert.Equal(2, Slot.AcctonArchive[0].Mw);
         Assert.Equal(1, Tools.PropNum(204));
         Assert.False(UiManager._Instance.MailPanelManager.gameObject.activeSelf);
+
+        Slot.maildata.Add(new MailData { Id = 1, state = 3, orderNum = 2 });
+        UiManager._Instance.MailBoxPanelManager.MailBoxPanelctrl.Refresh();
+        game.Do("click MailItem(Clone)");
+        Assert.Contains("MailPanel/Bg/Text: " + Tools.StrHin(628), game.Do("show"));
+        game.Do("click MailPanel/Bg/Del");
+        Assert.Empty(Slot.maildata);
+        Assert.Contains("MailBoxPanel/Bg/Tips: " + Tools.StrHin(690), game.Do("show"));
     }
 }
