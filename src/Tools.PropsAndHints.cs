@@ -569,9 +569,9 @@ public partial class Tools : MonoBehaviour
     /// </summary>
     public static void PlayerDie()
     {
+        UnityEngine.Random.InitState((int)System.DateTime.Now.Ticks);
         for (int i = 0; i < UiManager._Instance.playerdata.AcctonProp.Count; i++)
         {
-            UnityEngine.Random.InitState((int)System.DateTime.Now.Ticks);
             if (UnityEngine.Random.Range(-5, 5) > 0)
             {
                 UiManager._Instance.playerdata.AcctonProp.Remove(UiManager._Instance.playerdata.AcctonProp[i]);
