@@ -47,7 +47,7 @@ public class AudioManager : MonoBehaviour
 
     /// <summary>
     /// Maps each ID to its controller. The AudioController constructor adds entries and Release
-    /// removes them; a pooled controller keeps its ID when it is reused.
+    /// removes them; a pooled controller takes a new ID when it is reused.
     /// </summary>
     [SerializeField]
     private Dictionary<int, AudioController> AudioControllerDic = new Dictionary<int, AudioController>();
@@ -799,8 +799,8 @@ public class AudioManager : MonoBehaviour
     {
         // Rotates through the queue once and takes the first released controller; the others go
         // back in the same order. The controller is listed as playing but not yet configured, and
-        // SetMusic or SetSound clears IsReleased. It keeps its old ID, so an ID kept after its
-        // sound ended can reach a later sound.
+        // SetMusic or SetSound clears IsReleased. A reused one takes a new ID, so an ID kept after
+        // its sound ended cannot reach a later sound.
         if (sourceCachePool.Count==0)
         {
             return AddPlayingAudioList(CreatAudioController());
@@ -811,6 +811,9 @@ public class AudioManager : MonoBehaviour
             AudioController controller = sourceCachePool.Dequeue();
             if (controller.IsReleased)
             {
+                AudioControllerDic.Remove(controller.ID);
+                controller.ID = idPointer++;
+                AudioControllerDic.Add(controller.ID, controller);
                 return AddPlayingAudioList(controller);
             }
             sourceCachePool.Enqueue(controller);
@@ -943,7 +946,7 @@ public class AudioManager : MonoBehaviour
     [System.Serializable]
     private class AudioController
     {
-        internal readonly int ID;
+        internal int ID;
 
         private AudioSource audioSource;
 
